@@ -1,0 +1,103 @@
+using System;
+using System.Configuration;
+using System.Collections.Generic;
+using Microsoft.Win32;
+using NLog;
+using NLog.Config;
+using NLog.Targets;
+using System.Globalization;
+using NLog.Layouts;
+using Scalper.Connector;
+using System.ComponentModel.DataAnnotations;
+
+namespace Scalper.Components.Log
+{
+	/// <summary>
+	/// Writes warnings and errors from the "error" logger to Errorlog.txt in the application
+	/// folder.
+	/// </summary>
+	public static class LogHelper
+	{
+		static bool isInitialized = false;
+
+		#region Logger
+		static readonly Logger errorlogger = LogManager.GetLogger("error");
+
+		static LogHelper()
+		{
+			string shortPattern = CultureInfo.CurrentCulture.
+											 DateTimeFormat.
+											 ShortDatePattern;
+			string longPattern = CultureInfo.CurrentCulture.
+											 DateTimeFormat.
+											 LongTimePattern;
+
+			var errorTarget = new FileTarget("ErrorLog");
+			errorTarget.FileName = @"${basedir}/Errorlog.txt";
+			// Date and time follow the current culture's patterns; colons are escaped because ':'
+			// is special inside an NLog layout renderer argument.
+			errorTarget.Layout = "${date:format=" + shortPattern + "}|" +
+								 "${date:format=" + longPattern.Replace(":", @"\:") + "}|" +
+								 "${level}|${message}|${exception:format=tostring}";
+			// The file is opened and closed for each write, which allows other processes to read
+			// it but costs speed.
+			errorTarget.KeepFileOpen = false;
+
+
+			var config = new LoggingConfiguration();
+			config.AddTarget(errorTarget);
+			// Only logger "error" at Warn and above is routed; messages to other loggers are
+			// discarded because this configuration replaces any earlier one.
+			config.LoggingRules.Add(new LoggingRule("error", LogLevel.Warn, errorTarget));
+			LogManager.Configuration = config;
+			isInitialized = true;
+		}
+		#endregion Logger
+
+		#region Error logging
+		public static void ErrorException(string message, Exception exception)
+		{
+			errorlogger.Error(exception, message);
+			// The static constructor has finished before any of these methods run, so this flag is
+			// always true here.
+			if (isInitialized)
+				Add(message, LogIcon.Exception);
+		}
+
+		public static void WarnException(string message, Exception exception)
+		{
+			errorlogger.Warn(exception, message);
+			if (isInitialized)
+				Add(message, LogIcon.Exception);
+		}
+
+		public static void Error(string message)
+		{
+			errorlogger.Error(message);
+			if (isInitialized)
+				Add(message, LogIcon.Error);
+		}
+
+		public static void Add(string Мessage, LogIcon Icon = LogIcon.None)
+		{
+			if (isInitialized)
+				Add(EventType.System, Мessage, Icon);
+		}
+
+		public static void Add(EventType eType, string Мessage, LogIcon Icon = LogIcon.None)
+		{
+		}
+		#endregion Error logging
+
+        #region Transaction logging
+        public static void AddTransaction(string Connector, TransOwner Owner, string Info, Dictionary<string, string> TransParams)
+        {    
+        }
+
+        public static void AddTransactionReply(string Connector, double Latency, TransOwner Owner, ITransactionReply Reply)
+        {
+        }
+        
+        #endregion Transaction logging
+	}
+}
