@@ -77,7 +77,7 @@ namespace QuikLuaConnector
         /// Same escaping as in the helper classes. Backslash and quote are prefixed, and control
         /// characters become \ddd, so the value stays one Lua string literal.
         /// </summary>
-        private static string EscapeLua(string value)
+        internal static string EscapeLua(string value)
         {
             if (value == null) return value;
             var sb = new StringBuilder(value.Length);

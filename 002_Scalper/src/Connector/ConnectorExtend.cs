@@ -54,7 +54,7 @@ namespace Scalper.Connector
                     InfoMessage(string.Format("Неверные параметры заявки, цена:{0}", new_price));
                     return 0;
                 }
-                param.Add("PRICE", Normalize(new_price).ToString(format));
+                param.Add("PRICE", Components.TradeHelper.Normalize(new_price).ToString(format));
             }
             else
             {

@@ -1183,7 +1183,7 @@ namespace Scalper.Forms
             // 
             // DOMToolsBSource
             // 
-            this.DOMToolsBSource.DataSource = typeof(Scalper.Forms.DOMTool);
+            this.DOMToolsBSource.DataSource = typeof(Scalper.DOMTool);
             // 
             // UpButton
             // 
@@ -1803,7 +1803,7 @@ namespace Scalper.Forms
             // 
             // HotKeysBindingSource
             // 
-            this.HotKeysBindingSource.DataSource = typeof(Scalper.Forms.Hkey);
+            this.HotKeysBindingSource.DataSource = typeof(Scalper.Hkey);
             // 
             // ChangeHK
             // 
@@ -2055,6 +2055,7 @@ namespace Scalper.Forms
             this.CheckUpdateCB.AutoSize = true;
             this.CheckUpdateCB.Checked = true;
             this.CheckUpdateCB.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.CheckUpdateCB.DataBindings.Add(new System.Windows.Forms.Binding("Checked", global::Scalper.Properties.Settings.Default, "CheckUpdate", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.CheckUpdateCB.Location = new System.Drawing.Point(9, 18);
             this.CheckUpdateCB.Name = "CheckUpdateCB";
             this.CheckUpdateCB.Size = new System.Drawing.Size(262, 17);

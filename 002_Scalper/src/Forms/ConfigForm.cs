@@ -65,10 +65,15 @@ namespace Scalper.Forms
         private void ConfigForm_Load(object sender, EventArgs e)
         {
             // Shows every tab page once so that controls and bindings on tabs not yet selected are
-            // created before the user sees them.
+            // created before the user sees them, then hides all but the selected one, as selecting
+            // a tab does (Mono's TabControl would leave them shown over each other).
             foreach (TabPage page in tabControl1.TabPages)
             {
                 page.Show();
+                if (page != tabControl1.SelectedTab)
+                {
+                    page.Hide();
+                }
             }
 
             // Without a terminal connection the account boxes keep only the text supplied through

@@ -206,18 +206,17 @@ namespace Scalper.Modules
 
             if (e.IsSuccess)
             {
-                // ReplaceStopOrderParams derives from ReplaceStopOrderParamsShort, so this first
-                // test also matches it. The long form is always sent through the short
-                // NewStopOrder overload, and its offset, spread and expiry are not passed on.
-                if (chain.Tag is ReplaceStopOrderParamsShort)
-                {
-                    var p = (ReplaceStopOrderParamsShort)chain.Tag;
-                    NewStopOrder(p.Owner, p.StopType, p.Operation, p.Price, p.StopPrice, p.TakePrice, p.Quantity, p.Kill_if_linked_order_partly_filled);
-                }
-                else if (chain.Tag is ReplaceStopOrderParams)
+                // ReplaceStopOrderParams derives from ReplaceStopOrderParamsShort, so it is tested
+                // first.
+                if (chain.Tag is ReplaceStopOrderParams)
                 {
                     var p = (ReplaceStopOrderParams)chain.Tag;
                     NewStopOrder(p.Owner, p.StopType, p.Operation, p.Price, p.StopPrice, p.TakePrice, p.Quantity, p.Offset, p.OffsetIsPercent, p.Spread, p.SpreadIsPercent, p.ExpiryDate, p.Kill_if_linked_order_partly_filled);
+                }
+                else if (chain.Tag is ReplaceStopOrderParamsShort)
+                {
+                    var p = (ReplaceStopOrderParamsShort)chain.Tag;
+                    NewStopOrder(p.Owner, p.StopType, p.Operation, p.Price, p.StopPrice, p.TakePrice, p.Quantity, p.Kill_if_linked_order_partly_filled);
                 }
             }
         }

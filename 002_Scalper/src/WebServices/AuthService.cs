@@ -19,7 +19,9 @@ namespace Scalper.WebServices
         public event CheckUpdateCompletedEventHandler CheckUpdateCompleted;
 
         [DebuggerHiddenAttribute()]
-        public CheckUpdateResponse CheckUpdate(CheckUpdateRequest request) {
+        [SoapDocumentMethodAttribute("http://auth.example/bot/auth-soap/CheckUpdate", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Bare)]
+        [return: XmlElementAttribute("CheckUpdateResponse", Namespace="http://auth.example/bot/auth-soap")]
+        public CheckUpdateResponse CheckUpdate([XmlElementAttribute("CheckUpdateRequest", Namespace="http://auth.example/bot/auth-soap")] CheckUpdateRequest request) {
             return ((CheckUpdateResponse)(this.Invoke("CheckUpdate", new object[] {
                         request})[0]));
         }

@@ -14,7 +14,8 @@ namespace Scalper.Components.Log
 {
 	/// <summary>
 	/// Writes warnings and errors from the "error" logger to Errorlog.txt in the application
-	/// folder.
+	/// folder, and the journal (events, transactions, replies) from the "log" logger to Log.txt
+	/// beside it.
 	/// </summary>
 	public static class LogHelper
 	{
@@ -22,6 +23,7 @@ namespace Scalper.Components.Log
 
 		#region Logger
 		static readonly Logger errorlogger = LogManager.GetLogger("error");
+		static readonly Logger logger = LogManager.GetLogger("log");
 
 		static LogHelper()
 		{
@@ -43,12 +45,21 @@ namespace Scalper.Components.Log
 			// it but costs speed.
 			errorTarget.KeepFileOpen = false;
 
+			var logTarget = new FileTarget("Log");
+			logTarget.FileName = @"${basedir}/Log.txt";
+			logTarget.Layout = "${date:format=" + shortPattern + "}|" +
+							   "${date:format=" + longPattern.Replace(":", @"\:") + "}|" +
+							   "${level}|${message}";
+			logTarget.KeepFileOpen = false;
 
 			var config = new LoggingConfiguration();
 			config.AddTarget(errorTarget);
-			// Only logger "error" at Warn and above is routed; messages to other loggers are
-			// discarded because this configuration replaces any earlier one.
+			config.AddTarget(logTarget);
+			// Logger "error" at Warn and above goes to Errorlog.txt, logger "log" at every level to
+			// Log.txt; messages to other loggers are discarded because this configuration replaces
+			// any earlier one.
 			config.LoggingRules.Add(new LoggingRule("error", LogLevel.Warn, errorTarget));
+			config.LoggingRules.Add(new LoggingRule("log", LogLevel.Trace, logTarget));
 			LogManager.Configuration = config;
 			isInitialized = true;
 		}
@@ -86,16 +97,26 @@ namespace Scalper.Components.Log
 
 		public static void Add(EventType eType, string Мessage, LogIcon Icon = LogIcon.None)
 		{
+			LogLevel level = Icon == LogIcon.Warning ? LogLevel.Warn
+				: Icon == LogIcon.Error || Icon == LogIcon.Exception ? LogLevel.Error
+				: LogLevel.Info;
+			logger.Log(level, "{0}|{1}", eType, Мessage);
 		}
 		#endregion Error logging
 
         #region Transaction logging
         public static void AddTransaction(string Connector, TransOwner Owner, string Info, Dictionary<string, string> TransParams)
-        {    
+        {
+            var pairs = new List<string>();
+            foreach (var p in TransParams)
+                pairs.Add(p.Key + "=" + p.Value);
+            logger.Info("Transaction|{0}|{1}|{2}|{3}", Connector, Owner, Info, string.Join("; ", pairs));
         }
 
         public static void AddTransactionReply(string Connector, double Latency, TransOwner Owner, ITransactionReply Reply)
         {
+            logger.Info("TransReply|{0}|{1}|TRANS_ID={2}; ACTION={3}; STATUS={4}; ORDER_NUM={5}; CLASSCODE={6}; SECCODE={7}|{8:F0} ms",
+                Connector, Owner, Reply.TransID, Reply.Action, Reply.Status, Reply.OrderNum, Reply.ClassCode, Reply.SecCode, Latency);
         }
         
         #endregion Transaction logging

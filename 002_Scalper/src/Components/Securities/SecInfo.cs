@@ -12,7 +12,7 @@ namespace Scalper.Components.Securities
 	/// <summary>
 	/// Per-instrument settings persisted as XML plus runtime position state.
 	/// </summary>
-	public class SecInfo : ISecInfo, IXmlDeserializationCallback
+	public class SecInfo : ISecInfo, ISettings, IXmlDeserializationCallback
 	{
 		/// <summary>
 		/// False until deserialization finishes, so unit setters loaded from file do not reset

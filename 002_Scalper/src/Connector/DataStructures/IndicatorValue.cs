@@ -29,7 +29,7 @@ namespace Scalper.Connector.DataStructures
             var time = this.DateTime;
             if (Values != null)
             {
-                var indicator = string.Join("; ", Values);
+                var indicator = string.Join<ICurveValue>("; ", Values);
 
                 return string.Format("{0} {1}", time, indicator);
             }

@@ -1,0 +1,9 @@
+namespace QuikLuaConnector.DataStructures
+{
+    /// <summary>
+    /// Денежный лимит (getMoney). Поля таблицы программе не нужны.
+    /// </summary>
+    public class MoneyLimitSimple
+    {
+    }
+}

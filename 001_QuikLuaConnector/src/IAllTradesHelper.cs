@@ -1,0 +1,9 @@
+namespace QuikLuaConnector
+{
+    /// <summary>
+    /// Таблица обезличенных сделок
+    /// </summary>
+    public interface IAllTradesHelper
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using QuikLuaConnector.DataStructures;
+
+namespace QuikLuaConnector
+{
+    /// <summary>
+    /// Таблица заявок
+    /// </summary>
+    public interface IOrdersHelper
+    {
+        /// <summary>
+        /// Все заявки; null, если чтение таблицы прервалось
+        /// </summary>
+        Order[] getOrders();
+    }
+}

@@ -1,0 +1,11 @@
+namespace QuikLuaConnector
+{
+    /// <summary>
+    /// Направление операции.
+    /// </summary>
+    public enum Operation
+    {
+        Buy,
+        Sell
+    }
+}
