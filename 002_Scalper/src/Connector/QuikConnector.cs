@@ -85,6 +85,7 @@ namespace Connector
             API.Error += (s, e) => Error?.Invoke(this, e);
             API.ErrorException += (s, e) => ErrorException?.Invoke(this, e);
             API.Callback += API_Callback;
+            Scalper.Properties.Settings.Default.PropertyChanged += Settings_PropertyChanged;
         }
 
         /// <summary>
@@ -93,6 +94,18 @@ namespace Connector
         public void Start()
         {
             API.Start("localhost", Scalper.Properties.Settings.Default.QuikLuaConnectorPort);
+        }
+
+        /// <summary>
+        /// Новый порт из окна настроек применяется сразу: переподключение к скрипту на этом порту
+        /// </summary>
+        private void Settings_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "QuikLuaConnectorPort" && API.State != ConnectorState.Disconnected)
+            {
+                Start();
+                API.Stop(true);
+            }
         }
 
         #region Сообщения

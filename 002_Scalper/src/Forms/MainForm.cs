@@ -1695,6 +1695,10 @@ namespace Scalper.Forms
         /// </summary>
         private void SecuritiesBindingSource_PositionChanged(object sender, EventArgs e)
         {
+            // On a list reset Mono raises this first at position -1 with items in the list, where
+            // Current throws, and again at the new position.
+            if (SecuritiesBindingSource.Position < 0 && SecuritiesBindingSource.Count > 0)
+                return;
             ISecInfo item = SecuritiesBindingSource.Current as ISecInfo;
             if (item != null)
             {

@@ -217,7 +217,7 @@ namespace Scalper.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("15")]
+        [global::System.Configuration.DefaultSettingValueAttribute("20")]
         public int DOMRowsHeight {
             get {
                 return ((int)(this["DOMRowsHeight"]));
@@ -552,7 +552,7 @@ namespace Scalper.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("426")]
+        [global::System.Configuration.DefaultSettingValueAttribute("600")]
         public int Win_Height {
             get {
                 return ((int)(this["Win_Height"]));

@@ -45,11 +45,10 @@ namespace Scalper.Components.Log
 			// it but costs speed.
 			errorTarget.KeepFileOpen = false;
 
+			// The journal beside it, in the same layout (its exception field stays empty).
 			var logTarget = new FileTarget("Log");
 			logTarget.FileName = @"${basedir}/Log.txt";
-			logTarget.Layout = "${date:format=" + shortPattern + "}|" +
-							   "${date:format=" + longPattern.Replace(":", @"\:") + "}|" +
-							   "${level}|${message}";
+			logTarget.Layout = errorTarget.Layout;
 			logTarget.KeepFileOpen = false;
 
 			var config = new LoggingConfiguration();

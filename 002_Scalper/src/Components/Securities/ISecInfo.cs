@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Scalper.Connector;
 
 namespace Scalper.Components.Securities
@@ -6,7 +7,7 @@ namespace Scalper.Components.Securities
 	/// <summary>
 	/// Инструмент из списка программы: коды, счета и текущая позиция.
 	/// </summary>
-	public interface ISecInfo : ICloneable
+	public interface ISecInfo : ICloneable, INotifyPropertyChanged
 	{
 		string SecCode { get; }
 		string ClassCode { get; }

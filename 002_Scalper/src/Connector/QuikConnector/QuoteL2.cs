@@ -17,7 +17,8 @@ namespace Scalper.Connector.QuikConnector
         {
             this.ClassCode = ClassCode;
             this.SecCode = SecCode;
-            Bid = (q.bid ?? new Q.QuoteEntry[0]).Select(a => (IQuoteL2Item)new QuoteL2Item(a.price, a.quantity)).ToArray();
+            // Лучшая цена первой: так стакан читает MainForm
+            Bid = (q.bid ?? new Q.QuoteEntry[0]).OrderByDescending(a => a.price).Select(a => (IQuoteL2Item)new QuoteL2Item(a.price, a.quantity)).ToArray();
             Offer = (q.offer ?? new Q.QuoteEntry[0]).Select(a => (IQuoteL2Item)new QuoteL2Item(a.price, a.quantity)).ToArray();
         }
     }
