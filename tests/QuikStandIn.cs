@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -20,15 +21,12 @@ namespace Tests
         public int Port { get; }
         private readonly Process process;
 
-        public static string RepoRoot
+        /// <summary>The repository's root: the folder above this file's folder.</summary>
+        public static string RepoRoot { get { return Path.GetDirectoryName(ThisFolder()); } }
+
+        private static string ThisFolder([CallerFilePath] string path = "")
         {
-            get
-            {
-                var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-                while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "stubs")))
-                    dir = dir.Parent;
-                return dir?.FullName;
-            }
+            return Path.GetDirectoryName(path);
         }
 
         public QuikStandIn(int port = 0)
