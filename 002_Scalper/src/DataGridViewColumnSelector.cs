@@ -42,7 +42,12 @@ namespace Scalper
             foreach (string[] parts in entries)
             {
                 DataGridViewColumn column = grid.Columns[parts[0]];
-                column.DisplayIndex = int.Parse(parts[1], CultureInfo.InvariantCulture);
+                int index = int.Parse(parts[1], CultureInfo.InvariantCulture);
+                column.DisplayIndex = index;
+                // Mono only re-sorts by display index, so a column of lower Index that holds this
+                // index stays in front: it is sent past the end, after every placed column.
+                if (column.DisplayIndex != index)
+                    grid.Columns.Cast<DataGridViewColumn>().First(c => c.DisplayIndex == index).DisplayIndex = grid.Columns.Count;
                 column.Width = int.Parse(parts[2], CultureInfo.InvariantCulture);
                 column.Visible = bool.Parse(parts[3]);
             }

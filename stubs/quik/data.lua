@@ -175,6 +175,9 @@ return {
           depaccid = "", bank_acc_id = "" },
     },
 
+    -- Order books open in the terminal at start (ordered from the server: IsSubscribed_Level_II_Quotes)
+    level2_subscriptions = { { "SPBFUT", "RIZ6" }, { "TQBR", "SBER" } },
+
     money_limits = money_limits,
     depo_limits = depo_limits,
 

@@ -64,6 +64,7 @@ local order_state = {}  -- [order_num] = {market, condition, stop (the stop orde
 local stop_state = {}   -- [order_num] = {kind, market_sl, market_tp, kill_partly, activated, extreme}
 
 local l2_subs = {}         -- ["CLASS|SEC"] = true
+for _, codes in ipairs(D.level2_subscriptions or {}) do l2_subs[codes[1] .. "|" .. codes[2]] = true end
 local param_requests = {}  -- ["CLASS|SEC"] = {NAME = true}
 local tasks = {}           -- work done after the script yields (transaction processing)
 

@@ -1,0 +1,148 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Scalper;
+using Scalper.Components.Securities;
+using Scalper.Forms;
+using Scalper.Properties;
+using Xunit;
+
+namespace Tests.Program.UI
+{
+    /// <summary>The program's windows and the settings they rest on.</summary>
+    [Collection("Program")]
+    public class FormsTests
+    {
+        public FormsTests(ProgramFixture fixture)
+        {
+        }
+
+        /// <summary>A designer field of a form (they are private).</summary>
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        [Fact]
+        public void ColumnStateRoundTripsOntoAFreshGrid()
+        {
+            DataGridView NewGrid()
+            {
+                var grid = new DataGridView();
+                foreach (var name in new[] { "BUY", "PRICE", "SELL", "VOLUME" })
+                    grid.Columns.Add(name, name);
+                return grid;
+            }
+
+            using (var source = NewGrid())
+            using (var target = NewGrid())
+            {
+                source.Columns["VOLUME"].DisplayIndex = 0;
+                source.Columns["SELL"].DisplayIndex = 1;
+                source.Columns["PRICE"].Width = 77;
+                source.Columns["BUY"].Visible = false;
+
+                new DataGridViewColumnSelector(target).RestoreColumnState(new DataGridViewColumnSelector(source).GetColumnState());
+
+                foreach (DataGridViewColumn column in source.Columns)
+                {
+                    var restored = target.Columns[column.Name];
+                    Assert.Equal(column.DisplayIndex, restored.DisplayIndex);
+                    Assert.Equal(column.Width, restored.Width);
+                    Assert.Equal(column.Visible, restored.Visible);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Disposes a main window and drops the handlers it leaves on the settings and on the
+        /// securities list (the program closes it only on exit); later changes would reach it.
+        /// </summary>
+        internal static void DisposeMainForm(MainForm form)
+        {
+            Settings.Default.PropertyChanged -= (PropertyChangedEventHandler)Delegate.CreateDelegate(typeof(PropertyChangedEventHandler), form, "Default_PropertyChanged");
+            var handlers = (Delegate)typeof(SecuritiesHelper).GetField("SecuritiesListChanged", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            foreach (var handler in handlers?.GetInvocationList().Where(h => h.Target == form) ?? Enumerable.Empty<Delegate>())
+                SecuritiesHelper.SecuritiesListChanged -= (EventHandler<SecuritiesListChangedEventArgs>)handler;
+            form.Dispose();
+        }
+
+        /// <summary>AutoConfig fills the accounts only while each still equals its default.</summary>
+        [Fact]
+        public void AccountDefaultsAreThePlaceholders()
+        {
+            var properties = Settings.Default.Properties;
+            Assert.Equal("NL0000000000", properties.GetDefault<string>("Account"));
+            Assert.Equal("11111", properties.GetDefault<string>("ClientCode"));
+            Assert.Equal("SPBFUT000000", properties.GetDefault<string>("FortsAccount"));
+        }
+
+        /// <summary>
+        /// The default window position (-1, -1) centres the main window; the rows menu sets
+        /// DOMRowsNum, and the book's rows follow it both ways.
+        /// </summary>
+        [Fact]
+        public void MainFormIsCentredAndItsRowsFollowTheRowsMenu()
+        {
+            var savedRows = Settings.Default.DOMRowsNum;
+            var savedPosition = Settings.Default.Win_StartPosition;
+            Settings.Default.Win_StartPosition = (Point)TypeDescriptor.GetConverter(typeof(Point))
+                .ConvertFromInvariantString(Settings.Default.Properties.GetDefault<string>("Win_StartPosition"));
+            var form = new MainForm();
+            try
+            {
+                Assert.Equal(FormStartPosition.CenterScreen, form.StartPosition);
+
+                var rows = Field<BindingList<DGV_Row>>(form, "Rows");
+                var items = Field<ToolStripMenuItem>(form, "LinesMenuItem").DropDown.Items.Cast<ToolStripMenuItem>().ToList();
+                // the largest count adds rows, the smallest then removes them
+                foreach (var item in new[] { items.Last(), items.First() }.Where(i => (int)i.Tag != savedRows))
+                {
+                    item.PerformClick();
+                    Assert.Equal((int)item.Tag, Settings.Default.DOMRowsNum);
+                    Assert.Equal((int)item.Tag, rows.Count);
+                    Assert.Equal(new[] { item }, items.Where(i => i.Image != null));
+                }
+            }
+            finally
+            {
+                Settings.Default.Win_StartPosition = savedPosition;
+                Settings.Default.DOMRowsNum = savedRows;
+                Settings.Default.Save();
+                DisposeMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void EditSecurityFormRefusesAnEmptyCode()
+        {
+            var security = new SecInfo(true);
+            using (var form = new EditSecurityForm(security, true))
+            {
+                form.Show();
+                var classCode = Field<ComboBox>(form, "ClassCodeComboBox");
+                var secCode = Field<ComboBox>(form, "SecCodeComboBox");
+                var ok = Field<Button>(form, "OkButton");
+                classCode.Text = "SPBFUT";
+                secCode.Text = " ";
+                Field<NumericUpDown>(form, "Lots_NUD").Value = 5;
+
+                ok.PerformClick();
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                Assert.Null(security.ClassCode);
+                Assert.Null(security.SecCode);
+                Assert.Equal(1, security.Lots);
+                Assert.NotEqual(string.Empty, Field<ErrorProvider>(form, "errorProvider1").GetError(secCode));
+
+                secCode.Text = "RIZ6";
+                ok.PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(new[] { "SPBFUT", "RIZ6" }, new[] { security.ClassCode, security.SecCode });
+                Assert.Equal(5, security.Lots);
+            }
+        }
+    }
+}
