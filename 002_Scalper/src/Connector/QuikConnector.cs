@@ -622,8 +622,9 @@ namespace Connector
             var result = new Q.Candle[lines][];
             for (int line = 0; line < lines; line++)
             {
+                // getCandlesByIndex gives an empty array when it fails; the chart has count candles
                 result[line] = API.ChartFunctions.getCandlesByIndex(IndicatorID, line, 0, count);
-                if (result[line] == null)
+                if (result[line].Length == 0)
                 {
                     Error = string.Format("Не удалось получить линию {0} графика {1}", line, IndicatorID);
                     return null;
