@@ -169,7 +169,7 @@ namespace Connector
         }
 
         /// <summary>
-        /// A failure of a socket thread closes the connection; it is reported unless the
+        /// A failure of a socket thread closes the connection; the first one is reported unless the
         /// connection was already closed on purpose or the process is ending (the runtime aborts
         /// background threads then).
         /// </summary>
@@ -178,7 +178,7 @@ namespace Connector
             bool report;
             lock (queue)
             {
-                report = !is_closed && (Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) == 0;
+                report = !is_closed && !Lost && (Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) == 0;
                 if (report) Lost = true;
             }
             if (report) onError(ex);

@@ -133,6 +133,11 @@ namespace Tests.Library
                 Assert.Null(api.getTradeAccount("NONE"));
                 Assert.Equal(10000m, api.getMoneyEx("MC0002500000", "10001", "EQTV", "USD", 2).currentbal);
                 Assert.Equal(100m, api.getDepoEx("10001", "L01-00000F00", "MC0002500000", "SBER").currentbal);
+                Assert.Equal(1000000m, api.getMoney("MC0002500000", "10001", "EQTV", "SUR").money_limit_available);
+                Assert.Equal(100m, api.getDepo("10001", "L01-00000F00", "MC0002500000", "SBER").depo_current_balance);
+                // Futures: the limit plus the variation margin (0), sent as strings
+                var futures = api.getPortfolioInfoEx("SPBFUT000000", "SPBFUT00ABC", 0);
+                Assert.Equal(new decimal?[] { 500000m, 500000m }, new[] { futures.assets, futures.portfolio_value });
                 Assert.Equal(500000m, api.getFuturesLimit("SPBFUT000000", "SPBFUT00ABC", 0).cbplimit);
                 Assert.Equal("RIZ6", api.getFuturesHolding("SPBFUT000000", "SPBFUT00ABC", "RIZ6", 0).sec_code);
                 Assert.Equal(new[] { 6, 3, 1, 1, 2 }, new[] { api.getMoneyLimits().Length, api.getDepoLimits().Length, api.getFuturesClientLimits().Length, api.getFuturesClientHoldings().Length, api.getFirms().Length });

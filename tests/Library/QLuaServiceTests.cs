@@ -93,6 +93,8 @@ namespace Tests.Library
                     Assert.Equal(new long[] { 1 }, s.Api.RunScript<long[]>("return {1}"));
                     // A lost connection goes from Connected straight to Disconnected
                     Assert.Equal(new[] { ConnectorState.Connecting, ConnectorState.Connected, ConnectorState.Disconnected, ConnectorState.Connecting, ConnectorState.Connected }, s.States.ToArray());
+                    // The loss is reported once, though both sockets close
+                    Assert.Equal(new[] { "IOException: Lua скрипт закрыл соединение" }, s.Errors);
                 }
             }
             finally
