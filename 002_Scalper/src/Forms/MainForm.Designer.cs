@@ -930,7 +930,8 @@ namespace Scalper.Forms
             // 
             // ResultInPointsTextBox
             // 
-            this.ResultInPointsTextBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            // Top, not Bottom: Mono leaves a bottom-anchored box out of the AutoSize panel and shrinks the panel to its label
+            this.ResultInPointsTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.ResultInPointsTextBox.BackColor = System.Drawing.SystemColors.ControlLightLight;
             this.ResultInPointsTextBox.Enabled = false;
             this.ResultInPointsTextBox.Location = new System.Drawing.Point(16, 5);

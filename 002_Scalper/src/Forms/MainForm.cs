@@ -79,6 +79,8 @@ namespace Scalper.Forms
                 RestoreSelectedPosition();
             };
             SecuritiesBindingSource.DataSource = SecuritiesHelper.Securities;
+            // the instrument selected at the last exit, the first when it is gone
+            SecuritiesBindingSource.Position = Math.Max(0, SecuritiesHelper.Securities.ToList().FindIndex(a => a.SecCode == Settings.Default.SelectedSecurity));
 
             //инициализация таблицы котировок
             foreach (DataGridViewColumn dgv_col in DOM_DataGridView.Columns)
@@ -103,6 +105,7 @@ namespace Scalper.Forms
 
             //видимость панели таблицы инструментов
             Main_SplitContainer.Panel1Collapsed = Settings.Default.SecuritiesPanelVisible == false ? true : false;
+            SecPanelShow_ToolStripMenuItem.Checked = Settings.Default.SecuritiesPanelVisible;
             //ширина панели таблицы инструментов
             Main_SplitContainer.SplitterDistance = Settings.Default.SecuritiesPanelWidth;
             //поверх всех окон
@@ -879,8 +882,7 @@ namespace Scalper.Forms
             {
                 if ((R.VOLUME > 0 && R.TOTAL_VOLUME > 0) || R.ROW_TYPE == RowType.Spread)
                 {
-                    // item can be null here, because only the PRICE branch above checks for it.
-                    if (Settings.Default.DOMMarkLargeOrders && R.VOLUME >= item.LargeOrder)
+                    if (Settings.Default.DOMMarkLargeOrders && item != null && R.VOLUME >= item.LargeOrder)
                     {
                         switch (R.ROW_TYPE)
                         {
@@ -1663,6 +1665,9 @@ namespace Scalper.Forms
                 {
                     RefreshData();
                 }
+                // Mono does not push a change of the current item to the controls bound to it
+                foreach (Binding binding in SecuritiesBindingSource.CurrencyManager.Bindings.Cast<Binding>().Where(b => b.BindingMemberInfo.BindingField == e.PropertyDescriptor.Name))
+                    binding.ReadValue();
             }
             else if ((e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.ItemDeleted || e.ListChangedType == ListChangedType.ItemMoved))
             {

@@ -48,6 +48,15 @@ namespace Tests.Program.Connector
         }
 
         [Fact]
+        public void ARefusedOrderLeavesItsReasonInTheLog()
+        {
+            var id = C.SendOrder(RIZ6, Operation.Buy, 110505, 1);
+            WaitFor(() => C.getTransaction("SPBFUT00ABC", id)?.Status == TransactionStatus.Error, "the refusal");
+            var log = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log.txt");
+            Assert.Contains(System.IO.File.ReadAllLines(log), l => l.Contains("TRANS_ID=" + id + ";") && l.Contains("RESULT_MSG=Цена 110505 не кратна шагу цены"));
+        }
+
+        [Fact]
         public void KillOrderAndKillStopOrderComeBackCanceled()
         {
             using (var events = new Events())

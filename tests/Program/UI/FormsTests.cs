@@ -8,6 +8,7 @@ using Scalper;
 using Scalper.Components.Securities;
 using Scalper.Forms;
 using Scalper.Properties;
+using Tests.Program.Modules;
 using Xunit;
 
 namespace Tests.Program.UI
@@ -116,6 +117,13 @@ namespace Tests.Program.UI
             }
         }
 
+        /// <summary>Меню › Справка opens UserGuide.pdf beside the program.</summary>
+        [Fact]
+        public void TheUserGuideShipsBesideTheProgram()
+        {
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "UserGuide.pdf")));
+        }
+
         [Fact]
         public void EditSecurityFormRefusesAnEmptyCode()
         {
@@ -142,6 +150,60 @@ namespace Tests.Program.UI
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal(new[] { "SPBFUT", "RIZ6" }, new[] { security.ClassCode, security.SecCode });
                 Assert.Equal(5, security.Lots);
+            }
+        }
+
+        /// <summary>
+        /// A start selects the instrument saved at exit and checks "Таблица" by the panel's
+        /// setting; the position box, the title and the result box follow the current instrument,
+        /// and the book is formatted without one once the list is emptied.
+        /// </summary>
+        [Fact]
+        public void MainFormStartsOnTheSavedInstrumentAndFollowsIt()
+        {
+            var saved = new object[] { Settings.Default.SelectedSecurity, Settings.Default.SecuritiesPanelVisible, Settings.Default.CheckUpdate };
+            MainForm form = null;
+            using (new SecuritiesCfg())
+            try
+            {
+                var list = new SecuritiesHelper(false);
+                list.Securities.Clear();
+                list.Securities.Add(new SecInfo(true) { ClassCode = "SPBFUT", SecCode = "RIZ6" });
+                list.Securities.Add(new SecInfo(true) { ClassCode = "TQBR", SecCode = "SBER" });
+                list.Save(true);
+                Settings.Default.SelectedSecurity = "SBER";
+                Settings.Default.SecuritiesPanelVisible = false;
+                Settings.Default.CheckUpdate = false;
+                form = new MainForm();
+                form.Show();
+                Application.DoEvents();
+
+                var current = (SecInfo)Field<BindingSource>(form, "SecuritiesBindingSource").Current;
+                Assert.Equal("SBER", current.SecCode);
+                Assert.False(Field<ToolStripMenuItem>(form, "SecPanelShow_ToolStripMenuItem").Checked);
+                current.Quantity = 7;
+                Assert.Equal(new[] { "7", current.Title }, new[] { Field<AdvanceTextBox>(form, "QuantityTextBox").Text, form.Text });
+                var result = Field<AdvanceTextBox>(form, "ResultInPointsTextBox");
+                Assert.True(result.Parent.ClientRectangle.Contains(result.Bounds));
+
+                var book = Field<DataGridView>(form, "DOM_DataGridView");
+                Assert.True(QuikStandIn.WaitFor(() => { Application.DoEvents(); return Field<BindingList<DGV_Row>>(form, "Rows").Any(r => r.VOLUME > 0); }));
+                list.Securities.Clear();
+                list.Save();
+                Application.DoEvents();
+                Assert.Null(Field<BindingSource>(form, "SecuritiesBindingSource").Current);
+                foreach (DataGridViewRow row in book.Rows)
+                    foreach (DataGridViewCell cell in row.Cells)
+                        Assert.NotNull(cell.FormattedValue);
+            }
+            finally
+            {
+                Settings.Default.SelectedSecurity = (string)saved[0];
+                Settings.Default.SecuritiesPanelVisible = (bool)saved[1];
+                Settings.Default.CheckUpdate = (bool)saved[2];
+                Settings.Default.Save();
+                if (form != null)
+                    DisposeMainForm(form);
             }
         }
     }

@@ -114,8 +114,8 @@ namespace Scalper.Components.Log
 
         public static void AddTransactionReply(string Connector, double Latency, TransOwner Owner, ITransactionReply Reply)
         {
-            logger.Info("TransReply|{0}|{1}|TRANS_ID={2}; ACTION={3}; STATUS={4}; ORDER_NUM={5}; CLASSCODE={6}; SECCODE={7}|{8:F0} ms",
-                Connector, Owner, Reply.TransID, Reply.Action, Reply.Status, Reply.OrderNum, Reply.ClassCode, Reply.SecCode, Latency);
+            logger.Info("TransReply|{0}|{1}|TRANS_ID={2}; ACTION={3}; STATUS={4}; ORDER_NUM={5}; CLASSCODE={6}; SECCODE={7}; RESULT_MSG={9}|{8:F0} ms",
+                Connector, Owner, Reply.TransID, Reply.Action, Reply.Status, Reply.OrderNum, Reply.ClassCode, Reply.SecCode, Latency, Reply.ResultMsg);
         }
         
         #endregion Transaction logging
