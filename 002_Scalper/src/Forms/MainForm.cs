@@ -1654,8 +1654,9 @@ namespace Scalper.Forms
         }
 
         /// <summary>
-        /// Item changes matter only for the current row's EffectivePositionPrice, which moves the
-        /// average price mark. List resets rebuild the securities menu and dispose the old items.
+        /// Item changes matter only for the current row: EffectivePositionPrice moves the average
+        /// price mark, and each change reaches the controls bound to the row. List resets rebuild
+        /// the securities menu and dispose the old items.
         /// </summary>
         private void SecuritiesBindingSource_ListChanged(object sender, ListChangedEventArgs e)
         {
