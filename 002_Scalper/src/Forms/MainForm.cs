@@ -1209,8 +1209,8 @@ namespace Scalper.Forms
 
                 offer_list =
                     offer_list.OrderByDescending(a => a.OWN_VOLUME)
-                        .ThenBy(a => Math.Abs(a.STOP_VOLUME))
-                        .ThenByDescending(a => a.PRICE)
+                        .ThenByDescending(a => Math.Abs(a.STOP_VOLUME))
+                        .ThenBy(a => a.PRICE)
                         .Take(rowsCount)
                         .OrderBy(a => a.PRICE)
                         .ToList();

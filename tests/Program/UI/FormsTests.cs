@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Scalper;
 using Scalper.Components.Securities;
+using Scalper.Connector;
 using Scalper.Forms;
 using Scalper.Properties;
 using Tests.Program.Modules;
@@ -17,8 +18,19 @@ namespace Tests.Program.UI
     [Collection("Program")]
     public class FormsTests
     {
+        private readonly ProgramFixture fixture;
+
         public FormsTests(ProgramFixture fixture)
         {
+            this.fixture = fixture;
+        }
+
+        /// <summary>The stand-in's accounts and RIZ6 market, with RIZ6's orders killed on Dispose.</summary>
+        private sealed class Market : Connector.ConnectorTestBase
+        {
+            public Market(ProgramFixture fixture) : base(fixture)
+            {
+            }
         }
 
         /// <summary>A designer field of a form (they are private).</summary>
@@ -202,6 +214,57 @@ namespace Tests.Program.UI
                 Settings.Default.SecuritiesPanelVisible = (bool)saved[1];
                 Settings.Default.CheckUpdate = (bool)saved[2];
                 Settings.Default.Save();
+                if (form != null)
+                    DisposeMainForm(form);
+            }
+        }
+
+        /// <summary>
+        /// With "Свои заявки видны всегда" on and more levels than half the rows, each side keeps
+        /// the rows with own and stop orders first, then the best prices.
+        /// </summary>
+        [Fact]
+        public void AlwaysShownOwnOrdersKeepTheBestPricesAndTheStopRow()
+        {
+            var settings = Settings.Default;
+            var saved = new object[] { settings.SelectedSecurity, settings.CheckUpdate, settings.DOMRowsNum, settings.DOMDisperse, settings.DOMAlwaysShowOwnOrders };
+            MainForm form = null;
+            using (new SecuritiesCfg())
+            using (new Market(fixture))
+            try
+            {
+                var list = new SecuritiesHelper(false);
+                list.Securities.Clear();
+                list.Securities.Add(new SecInfo(true) { ClassCode = "SPBFUT", SecCode = "RIZ6" });
+                list.Save(true);
+                settings.SelectedSecurity = "RIZ6";
+                settings.CheckUpdate = false;
+                settings.DOMRowsNum = 10;
+                settings.DOMDisperse = false;
+                settings.DOMAlwaysShowOwnOrders = true;
+                var levels = Enumerable.Range(0, 12).Select(i => i * 10);
+                Assert.Equal("OK", fixture.Quik.Control("book SPBFUT RIZ6 " + string.Join(",", levels.Select(d => (110490 - d) + ":5"))
+                    + " " + string.Join(",", levels.Select(d => (110500 + d) + ":5"))));
+                form = new MainForm();
+                form.Show();
+                ConnectorHelper.Connector.NewStopOrder(list.Securities[0], StopOrderType.StopLimit, Operation.Buy, TransOwner.Manual, "", 110550, 110540, 0, 1, false);
+
+                var rows = Field<BindingList<DGV_Row>>(form, "Rows");
+                decimal[] Side(RowType type) { return rows.Where(r => r.ROW_TYPE == type).Select(r => r.PRICE).OrderBy(p => p).ToArray(); }
+                var offers = new decimal[] { 110500, 110510, 110520, 110530, 110540 };
+                Assert.True(QuikStandIn.WaitFor(() => { Application.DoEvents(); return Side(RowType.Sell).SequenceEqual(offers) && rows.Any(r => r.STOP_VOLUME != 0); }),
+                    "offers " + string.Join(" ", Side(RowType.Sell)));
+                Assert.Equal(new decimal[] { 110450, 110460, 110470, 110480, 110490 }, Side(RowType.Buy));
+                Assert.Equal(110540, rows.Single(r => r.STOP_VOLUME != 0).PRICE);
+            }
+            finally
+            {
+                settings.SelectedSecurity = (string)saved[0];
+                settings.CheckUpdate = (bool)saved[1];
+                settings.DOMRowsNum = (int)saved[2];
+                settings.DOMDisperse = (bool)saved[3];
+                settings.DOMAlwaysShowOwnOrders = (bool)saved[4];
+                settings.Save();
                 if (form != null)
                     DisposeMainForm(form);
             }
