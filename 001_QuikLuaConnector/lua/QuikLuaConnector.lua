@@ -168,10 +168,10 @@ function GetSubscriptionsOnPrice()
     return list
 end
 
--- Отписка от всех стаканов, на которые подписан скрипт
-function UnSubscribeAllOnQuote()
+-- Отписка от всех стаканов, на которые подписан скрипт; on_server снимает и заказ стаканов на сервере
+function UnSubscribeAllOnQuote(on_server)
     for key, codes in pairs(quote_subs) do
-        Unsubscribe_Level_II_Quotes(codes.class_code, codes.sec_code)
+        if on_server then Unsubscribe_Level_II_Quotes(codes.class_code, codes.sec_code) end
         quote_subs[key] = nil
     end
     return true

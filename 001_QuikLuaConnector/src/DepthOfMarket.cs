@@ -79,7 +79,7 @@ namespace QuikLuaConnector
         /// <returns></returns>
         public bool UnSubscribeAll(bool on_server)
         {
-            var lua_code = $"local tbl = {{ res=UnSubscribeAllOnQuote() }} return tbl";
+            var lua_code = $"local tbl = {{ res=UnSubscribeAllOnQuote({(on_server ? "true" : "false")}) }} return tbl";
             var res = qLua_api.RunScript<Dictionary<string, bool>>(lua_code, 3000, 4);
             // True only when the reply has "res" set to true. No reply or a missing key gives
             // false.

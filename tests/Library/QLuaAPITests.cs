@@ -118,6 +118,13 @@ namespace Tests.Library
                 Assert.Equal(new[] { "1", "305.50", "2", "305.80" }, new[] { (string)quote?.Data["bid_count"], (string)quote?.Data["bid"][0]["price"], (string)quote?.Data["offer_count"], (string)quote?.Data["offer"][1]["price"] });
                 Assert.True(dom.UnSubscribe("TQBR", "SBER"));
                 Assert.False(dom.IsSubscribed("TQBR", "SBER"));
+                // UnSubscribeAll stops the forwarding; only on_server also drops the terminal's order
+                foreach (var on_server in new[] { false, true })
+                {
+                    Assert.True(dom.Subscribe("TQBR", "SBER") && dom.UnSubscribeAll(on_server));
+                    Assert.False(dom.IsSubscribed("TQBR", "SBER"));
+                    Assert.Equal(!on_server, s.Api.RunScript<Dictionary<string, bool>>("return { on = IsSubscribed_Level_II_Quotes('TQBR', 'SBER') }")["on"]);
+                }
                 Assert.Empty(s.Errors);
             });
         }

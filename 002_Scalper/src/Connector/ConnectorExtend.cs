@@ -131,11 +131,11 @@ namespace Scalper.Connector
         }
 
         /// <summary>
-        /// The on_server argument is not used; false is always passed to UnSubscribeAll.
+        /// With on_server the terminal's own level-2 subscriptions are dropped too.
         /// </summary>
         public bool UnSubscribeAllL2Quotes(bool on_server)
         {
-            return API.DepthOfMarket.UnSubscribeAll(false);
+            return API.DepthOfMarket.UnSubscribeAll(on_server);
         }
 
         /// <summary>
