@@ -52,7 +52,7 @@ namespace Scalper
         {
             if (!File.Exists(ConfigFile)) { return Default(); }
 
-            using (StreamReader reader = new StreamReader(File.Open(ConfigFile, FileMode.OpenOrCreate, FileAccess.ReadWrite)))
+            using (StreamReader reader = new StreamReader(File.Open(ConfigFile, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite)))
             {
                 try
                 {

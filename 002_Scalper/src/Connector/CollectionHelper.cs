@@ -209,7 +209,7 @@ namespace Scalper.Connector
                 var ignoreList = new List<string>(ignore);
                 var unequalProperties =
                     from pi in type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                    where !ignoreList.Contains(pi.Name)
+                    where !ignoreList.Contains(pi.Name) && pi.GetIndexParameters().Length == 0
                     let selfValue = type.GetProperty(pi.Name).GetValue(self, null)
                     let toValue = type.GetProperty(pi.Name).GetValue(to, null)
                     where selfValue != toValue && (selfValue == null || !selfValue.Equals(toValue))

@@ -182,11 +182,9 @@ namespace Scalper.Forms
       if (Scalper.Properties.Settings.Default.DOMGridColor != GridColor)
         Scalper.Properties.Settings.Default.DOMGridColor = GridColor;
 
-      // Font.Size is in the font's own unit, but the new font is always built in pixels. If the
-      // stored font uses another unit, such as points, its size is still compared as a bare number
-      // and then reinterpreted as pixels.
+      // Font.Size is in the font's own unit, so the new font keeps that unit and the style.
       if (Scalper.Properties.Settings.Default.DOMFont.Size != FontSize)
-        Scalper.Properties.Settings.Default.DOMFont = new System.Drawing.Font(Scalper.Properties.Settings.Default.DOMFont.FontFamily, FontSize, System.Drawing.GraphicsUnit.Pixel);
+        Scalper.Properties.Settings.Default.DOMFont = new System.Drawing.Font(Scalper.Properties.Settings.Default.DOMFont.FontFamily, FontSize, Scalper.Properties.Settings.Default.DOMFont.Style, Scalper.Properties.Settings.Default.DOMFont.Unit);
 
       // The int cast runs both in the comparison and in the assignment. A fractional value that
       // truncates to the stored number is therefore treated as unchanged.

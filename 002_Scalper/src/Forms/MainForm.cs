@@ -1215,6 +1215,13 @@ namespace Scalper.Forms
                         .OrderBy(a => a.PRICE)
                         .ToList();
             }
+            else
+            {
+                // Rows added for own orders, stop orders and the average price take their place
+                // from the best price outward.
+                bid_list = bid_list.OrderByDescending(a => a.PRICE).ToList();
+                offer_list = offer_list.OrderBy(a => a.PRICE).ToList();
+            }
 
             DataUpdate(bid_list.ToArray(), offer_list.ToArray(), item.Security.StepPrice);
             SetSpread(TradeHelper.Normalize(best_offer - best_bid));

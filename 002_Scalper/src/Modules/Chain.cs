@@ -22,11 +22,11 @@ namespace Scalper.Modules
             get { return _IsComplete; }
             private set
             {
+                // Only the change to true stamps CompleteTime and raises ChainComplete, so a chain
+                // notifies its subscribers once.
+                var was_complete = _IsComplete;
                 _IsComplete = value;
-                // The setter does not check the previous value, so every assignment of true
-                // restamps CompleteTime and raises ChainComplete again. A chain may therefore
-                // notify subscribers more than once.
-                if (value) // если только что стало истинным
+                if (value && !was_complete) // если только что стало истинным
                 {
                     CompleteTime = DateTime.Now;
                     if (ChainComplete != null) // если есть подписчики на событие
@@ -195,7 +195,7 @@ namespace Scalper.Modules
                 }
 
                 // A failed status completes the chain with IsSuccess false. For kill requests the
-                // block below sets IsComplete again, which raises ChainComplete a second time.
+                // block below sets IsComplete again, which raises nothing more.
                 if (trans_info.Status != TransactionStatus.Success)
                 {
                     IsSuccess = false;
@@ -259,8 +259,7 @@ namespace Scalper.Modules
             if (!Operation.HasValue)
                 Operation = stop_order.Operation;
 
-            // This tests OrderNum but assigns StopOrderNum.
-            if (ChainType == Modules.ChainType.NewStopOrder && OrderNum == 0)
+            if (ChainType == Modules.ChainType.NewStopOrder && StopOrderNum == 0)
             {
                 StopOrderNum = stop_order.OrderNum;
             }
@@ -322,7 +321,7 @@ namespace Scalper.Modules
         /// <summary>
         /// Meant to be called periodically. It completes the chain on a full fill and otherwise
         /// checks each timeout in turn. The checks are not exclusive: several may fire in one call,
-        /// each logging a warning and raising ChainComplete.
+        /// each logging a warning, though ChainComplete is raised once.
         /// </summary>
         public void OnTimer()
         {

@@ -150,16 +150,16 @@ namespace Scalper.Modules
         {
             bool IsStarted = false;
             // Runs until the terminal disconnects, then sends OnStop once and returns. The
-            // worker's Succeeded handler then resets the manager.
+            // worker's Succeeded handler then resets the manager. The wait ends each second, so a
+            // disconnect is seen even when no message comes.
             while (ConnectorHelper.Connector.IsTerminalConnected)
             {
-                _callbackSignal.WaitOne();
+                _callbackSignal.WaitOne(1000);
                 while (_callbackQueue.Count > 0)
                 {
                     QueueItem Message;
                     // The first pass enters even if the dequeue fails, so OnStart is sent before
-                    // any event. The message taken on that pass is used only to trigger OnStart
-                    // and is not delivered.
+                    // any event. A message taken on that pass is delivered after OnStart.
                     if (_callbackQueue.TryDequeue(out Message) || !IsStarted)
                     {
                         if (!IsStarted)
@@ -170,7 +170,7 @@ namespace Scalper.Modules
                                 IsStarted = true;
                             }
                         }
-                        else
+                        if (IsStarted && Message != null)
                             ProcessCallbackMessage(Message);
                     }
                 }
@@ -206,6 +206,8 @@ namespace Scalper.Modules
                         !SL.Any(b => b.ClassCode == a.ClassCode && b.SecCode == a.SecCode)).ToArray())
                     {
                         SecuritiesList.Remove(S);
+                        S.Data.OnStop();
+                        S.Trade.OnStop();
                         foreach (var M in S.Modules)
                             M.OnStop();
                     }
@@ -223,6 +225,8 @@ namespace Scalper.Modules
                     {
                         var si = new ActiveSecurity((ISettings)S);
                         SecuritiesList.Add(si);
+                        si.Data.OnStart();
+                        si.Trade.OnStart();
                         foreach (var M in si.Modules)
                             M.OnStart();
                     }

@@ -73,6 +73,12 @@ namespace Tests.Program.Modules
             kill.OnTransReply(Rows.Reply(3, "KILL_ORDER", TransactionStatus.Success, 10));
             Assert.True(kill.IsComplete && kill.IsSuccess);
 
+            // a refused kill completes once, failed
+            var refused_kill = new Chain(ChainType.KillStopOrder, 6, 0, 30, 0, null);
+            refused_kill.ChainComplete += (s, e) => results.Add(e.IsSuccess);
+            refused_kill.OnTransReply(Rows.Reply(6, "KILL_STOP_ORDER", TransactionStatus.Error));
+            Assert.Equal(new[] { true, false }, results);
+
             var canceled = new Chain(ChainType.NewOrder, 4, 11, 0, 2, Operation.Buy);
             canceled.OnTransReply(Rows.Reply(4, "NEW_ORDER", TransactionStatus.Success, 11));
             canceled.OnOrder(Rows.Order(11, 4, 2, 2, 2));

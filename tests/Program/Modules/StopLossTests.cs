@@ -27,15 +27,19 @@ namespace Tests.Program.Modules
 
         private static IConnectorExtend C { get { return ConnectorHelper.Connector; } }
 
-        private static string[] Active()
+        private static ActiveSecurity[] Securities()
         {
             var list = (List<ActiveSecurity>)typeof(ModulesManager).GetField("SecuritiesList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            return list.ToArray().Select(a => a.SecCode).ToArray();
+            return list.ToArray();
+        }
+
+        private static string[] Active()
+        {
+            return Securities().Select(a => a.SecCode).ToArray();
         }
 
         /// <summary>
-        /// Saves the list as the settings window does. The manager's worker takes its first message
-        /// only to send OnStart, so the list is saved again when that one was taken.
+        /// Saves the list as the settings window does, and again if the manager has not taken it.
         /// </summary>
         private static void Feed(params SecInfo[] list)
         {
@@ -91,9 +95,19 @@ namespace Tests.Program.Modules
                     // long 1 at 110500: a sell stop 10 steps below, its order 2 steps below that
                     C.SendMarketOrder(sec, Operation.Buy, 1);
                     AssertStop(sec, 1, 110400, 110380);
+                    // switched off and on again: its trade helper starts on the stop already there
+                    var stop = C.getActiveStopOrders(sec)[0].OrderNum;
+                    Feed();
+                    Feed(sec);
+                    Assert.True(QuikStandIn.WaitFor(() => Securities()[0].Trade.HaveActiveChain(ChainType.NewStopOrder, stop)), "no chain for the stop order");
                     // long 2: the stop is resized, its prices kept
                     C.SendMarketOrder(sec, Operation.Buy, 1);
                     AssertStop(sec, 2, 110400, 110380);
+                    // the terminal loses its server: the modules stop, and start again once it is back
+                    Assert.Equal("OK", quik.Control("disconnect"));
+                    Assert.True(QuikStandIn.WaitFor(() => !C.IsSubscribedOnPrice("SPBFUT", "RIZ6"), 5000), "the modules were not stopped");
+                    Assert.Equal("OK", quik.Control("connect"));
+                    Assert.True(QuikStandIn.WaitFor(() => C.IsCompleteAdding && C.IsSubscribedOnPrice("SPBFUT", "RIZ6"), 15000), "the modules were not started again");
                     // LAST 20 steps above the entry: the stop moves to the entry plus 5 steps
                     Assert.Equal("OK", quik.Control("param SPBFUT RIZ6 LAST 110700"));
                     AssertStop(sec, 2, 110550, 110530);
@@ -105,6 +119,8 @@ namespace Tests.Program.Modules
                 {
                     if (clean)
                     {
+                        quik.Control("connect");
+                        QuikStandIn.WaitFor(() => C.IsCompleteAdding);
                         Feed();
                         foreach (var so in C.getActiveStopOrders(sec))
                             C.KillStopOrder(so.Account, so.ClassCode, so.SecCode, so.OrderNum);

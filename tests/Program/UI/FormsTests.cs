@@ -221,7 +221,8 @@ namespace Tests.Program.UI
 
         /// <summary>
         /// With "Свои заявки видны всегда" on and more levels than half the rows, each side keeps
-        /// the rows with own and stop orders first, then the best prices.
+        /// the rows with own and stop orders first, then the best prices. With it off, a stop row
+        /// between two levels takes its place in the ladder.
         /// </summary>
         [Fact]
         public void AlwaysShownOwnOrdersKeepTheBestPricesAndTheStopRow()
@@ -256,6 +257,12 @@ namespace Tests.Program.UI
                     "offers " + string.Join(" ", Side(RowType.Sell)));
                 Assert.Equal(new decimal[] { 110450, 110460, 110470, 110480, 110490 }, Side(RowType.Buy));
                 Assert.Equal(110540, rows.Single(r => r.STOP_VOLUME != 0).PRICE);
+
+                settings.DOMAlwaysShowOwnOrders = false;
+                Assert.Equal("OK", fixture.Quik.Control("book SPBFUT RIZ6 110490:5,110480:5 110500:5,110510:5,110550:5,110560:5"));
+                var ladder = new decimal[] { 110560, 110550, 110540, 110510, 110500, 110490, 110480 };
+                Assert.True(QuikStandIn.WaitFor(() => { Application.DoEvents(); return rows.Select(r => r.PRICE).Where(p => p > 0).SequenceEqual(ladder); }),
+                    "ladder " + string.Join(" ", rows.Select(r => r.PRICE)));
             }
             finally
             {

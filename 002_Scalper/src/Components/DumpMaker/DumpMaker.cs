@@ -48,10 +48,9 @@ namespace Scalper.Components.DumpMaker
 				Directory.CreateDirectory(folder);
 			}
 
-			// The formatted date may contain separators that are invalid in a file name for some
-			// cultures.
+			// The date has a fixed form, so no culture puts a path separator into the file name.
 			var filename = string.Format(Path.Combine(folder, "CRASH_DUMP_{0}_{1}_{2}.dmp"),
-				exe, DateTime.Today.ToShortDateString(), DateTime.Now.ToString("HHmmssf"));
+				exe, DateTime.Today.ToString("dd.MM.yyyy"), DateTime.Now.ToString("HHmmssf"));
 
 			using (var proc = Process.GetCurrentProcess()) {
 				// Exception pointers are captured on the crashing thread, so this has to run
@@ -87,13 +86,17 @@ namespace Scalper.Components.DumpMaker
 					using (FileStream inFile = fil.OpenRead())
 					using (FileStream outFile = File.Create(fil.FullName + ".gz"))
 					using (GZipStream zipStream = new GZipStream(outFile, CompressionMode.Compress)) {
-						// A failure can leave a partial .gz file, which the caller then treats as
-						// success.
 						inFile.CopyTo(zipStream);
 					}
 				}
 				catch {
+					// A partial .gz is removed, so the caller keeps the raw dump.
+					try {
+						File.Delete(FileName + ".gz");
+					}
+					catch {
 
+					}
 				}
 			}
 		}

@@ -161,9 +161,11 @@ namespace Scalper.Components.Securities
 						Task<List<ISecurityInfo>>.Factory.StartNew(() => {
 							return ConnectorHelper.Connector.GetServerQuoteLevel2Subscriptions();
 						}).ContinueWith((t) => {
-							// t.Result rethrows if the fetch faulted, and nothing observes that
-							// continuation.
-							GetSubscriptionsQuoteLevel2Completed(t.Result);
+							// A failed fetch is logged, and the list stays as it is.
+							if (t.IsFaulted)
+								LogHelper.WarnException(t.Exception.InnerException.Message, t.Exception.InnerException);
+							else
+								GetSubscriptionsQuoteLevel2Completed(t.Result);
 						});
 					}
 				}
