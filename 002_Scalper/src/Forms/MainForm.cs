@@ -1181,14 +1181,18 @@ namespace Scalper.Forms
             decimal bid_total_volume = 0;
             // Running totals accumulate from the best price outward. A row with zero volume shows
             // 0 and does not reset the sum. For example, bid volumes 5, 0 and 7 give 5, 0 and 12.
-            bid_list.OrderByDescending(a => a.PRICE).ToList().ForEach(a =>
+            // The lists keep that order, so rows added for own orders, stop orders and the average
+            // price take their place in the ladder.
+            bid_list = bid_list.OrderByDescending(a => a.PRICE).ToList();
+            bid_list.ForEach(a =>
             {
                 a.TOTAL_BUY_VOLUME = a.VOLUME == 0 ? 0 : (bid_total_volume += a.VOLUME);
             });
 
             //расчет объема продажи
             decimal offer_total_volume = 0;
-            offer_list.OrderBy(a => a.PRICE).ToList().ForEach(a =>
+            offer_list = offer_list.OrderBy(a => a.PRICE).ToList();
+            offer_list.ForEach(a =>
             {
                 a.TOTAL_SELL_VOLUME = a.VOLUME == 0 ? 0 : (offer_total_volume += a.VOLUME);
             });
@@ -1214,13 +1218,6 @@ namespace Scalper.Forms
                         .Take(rowsCount)
                         .OrderBy(a => a.PRICE)
                         .ToList();
-            }
-            else
-            {
-                // Rows added for own orders, stop orders and the average price take their place
-                // from the best price outward.
-                bid_list = bid_list.OrderByDescending(a => a.PRICE).ToList();
-                offer_list = offer_list.OrderBy(a => a.PRICE).ToList();
             }
 
             DataUpdate(bid_list.ToArray(), offer_list.ToArray(), item.Security.StepPrice);
