@@ -3,7 +3,7 @@
 --
 --   lua5.4 stubs/quik/quik.lua [--port P] [--data FILE]
 --
--- It defines the QLua functions and tables that 001_QuikLuaConnector/lua/QuikLuaConnector.lua
+-- It defines the QLua functions and tables that QuikLuaConnector/lua/QuikLuaConnector.lua
 -- and the library's RunScript code call, loads that script unchanged (its ports: P and P+1),
 -- runs its main() as a coroutine (sleep() yields) and calls its callbacks as QUIK does. The
 -- market comes from the data file (default: data.lua beside this file); sendTransaction fills
@@ -21,7 +21,7 @@ local socket = require("socket")
 local here = arg[0]:match("^(.*)[/\\]") or "."
 local port = 5000
 local data_file = here .. "/data.lua"
-local script_file = here .. "/../../001_QuikLuaConnector/lua/QuikLuaConnector.lua"
+local script_file = here .. "/../../QuikLuaConnector/lua/QuikLuaConnector.lua"
 
 local i = 1
 while arg[i] do
