@@ -98,7 +98,7 @@ namespace QuikLuaConnector
         {
             if (State == ConnectorState.Connected)
             {
-                var current_assembley_version = Assembly.GetExecutingAssembly().GetName().Version;
+                var current_assembly_version = Assembly.GetExecutingAssembly().GetName().Version;
                 // The script version is checked first. The QUIK version is only requested once the
                 // script is known to match.
                 var lua_script_version = ServiceFunctions.getScriptVersion();
@@ -108,9 +108,9 @@ namespace QuikLuaConnector
                     Stop(true);
                     return;
                 }
-                if (lua_script_version != current_assembley_version)
+                if (lua_script_version != current_assembly_version)
                 {
-                    RaiseError($"Для корректной работы требуется lua скрипт версии {current_assembley_version}. Возможно скрипт не был перезапущен после обновления.");
+                    RaiseError($"Для корректной работы требуется lua скрипт версии {current_assembly_version}. Возможно скрипт не был перезапущен после обновления.");
                     Stop();
                     return;
                 }
@@ -169,8 +169,7 @@ namespace QuikLuaConnector
                 // so it shows what was received.
                 if (res != null && res.Status == ResponseStatus.Success && res.Data != null)
                 {
-                    var ex2 = new InvalidCastException($"Заданное приведение является недопустимым. Response:{res.Data.ToJson()}", ex);
-                    RaiseErrorException(ex2);
+                    RaiseErrorException(new InvalidCastException($"Заданное приведение является недопустимым. Response:{res.Data.ToJson()}", ex));
                 }
                 else
                     RaiseErrorException(ex);
@@ -206,11 +205,11 @@ namespace QuikLuaConnector
                     // ti is a Lua array, so ti[1] is the first index of this batch, not of the
                     // whole list.
                     var lua_code = $@"local ti = {{{string.Join(",", indx_list.Skip(i).Take(part_size))}}} local tbl = {{}} for i=1, #ti do tbl[i] = getItem(""{table_name}"", ti[i]) end return tbl";
-                    var b = RunScript<T[]>(lua_code, 0, priority);
+                    var batch = RunScript<T[]>(lua_code, 0, priority);
                     // One failed batch discards the rows already read and returns null. A null
                     // index list gives an empty array.
-                    if (b != null)
-                        tbl.AddRange(b);
+                    if (batch != null)
+                        tbl.AddRange(batch);
                     else
                         return null;
                 }
