@@ -49,7 +49,7 @@ namespace Scalper.Forms
 
         bool FormIsClosing = false;
 
-        bool error_message = false;
+        bool error_message_shown = false;
 
         ConfigForm cform = null;
 
@@ -148,9 +148,9 @@ namespace Scalper.Forms
             Size = new Size(Settings.Default.Win_Width, Settings.Default.Win_Height); //размер главного окна я меняю при выборе инструмента, поэтому здесь устанавливаю его правильный размер
             RestoreFlowLayoutPanelState();
             ChangeNumberOfRows();
-            foreach (object ocell in DOM_DataGridView.SelectedCells) //убираю выделение ячеек таблицы котировок
+            foreach (DataGridViewCell cell in DOM_DataGridView.SelectedCells) //убираю выделение ячеек таблицы котировок
             {
-                ((DataGridViewCell)ocell).Selected = false;
+                cell.Selected = false;
             }
 
             // The update check runs in the background, and NewVersionAvailable may arrive on
@@ -212,13 +212,13 @@ namespace Scalper.Forms
             {
                 LogHelper.Error(e.ErrorMessage);
 
-                // error_message lets only one message box show at a time. Errors raised while one
-                // is open are logged but not shown.
-                if (error_message == false)
+                // error_message_shown lets only one message box show at a time. Errors raised while
+                // one is open are logged but not shown.
+                if (error_message_shown == false)
                 {
-                    error_message = true;
+                    error_message_shown = true;
                     MessageBox.Show(this, e.ErrorMessage, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    error_message = false;
+                    error_message_shown = false;
                 }
             }));
         }
@@ -229,11 +229,11 @@ namespace Scalper.Forms
             {
                 LogHelper.ErrorException(e.Exception.Message, e.Exception);
 
-                if (error_message == false)
+                if (error_message_shown == false)
                 {
-                    error_message = true;
+                    error_message_shown = true;
                     MessageBox.Show(this, e.Exception.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    error_message = false;
+                    error_message_shown = false;
                 }
             }));
         }
@@ -269,8 +269,7 @@ namespace Scalper.Forms
                 SecInfo sec_info = SecuritiesHelper.Securities.FirstOrDefault(a => a.SecCode == CurrentSecurity.SecCode);
                 if (sec_info != null)
                 {
-                    int position = SecuritiesHelper.Securities.IndexOf(sec_info);
-                    SecuritiesBindingSource.Position = position;
+                    SecuritiesBindingSource.Position = SecuritiesHelper.Securities.IndexOf(sec_info);
                     CurrentSecurity = sec_info;
                 }
                 else
@@ -449,24 +448,24 @@ namespace Scalper.Forms
             Columns.ForEach(a => { a.Visible = true; });
             if (Settings.Default.DOMViewMode == 0)
             {
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "TOTAL_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "PRICE"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "OWN_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "STOP_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "TOTAL_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "PRICE"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "OWN_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "STOP_VOLUME"));
                 DOM_DataGridView.Columns[0].Visible = false;
                 Width = 220;
             }
             else
             {
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "OWN_SELL_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "TOTAL_BUY_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "BUY_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "PRICE"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "SELL_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "TOTAL_SELL_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "OWN_BUY_VOLUME"));
-                DOM_DataGridView.Columns.Add((DataGridViewColumn)Columns.Single(a => a.DataPropertyName == "STOP_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "OWN_SELL_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "TOTAL_BUY_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "BUY_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "PRICE"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "SELL_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "TOTAL_SELL_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "OWN_BUY_VOLUME"));
+                DOM_DataGridView.Columns.Add(Columns.Single(a => a.DataPropertyName == "STOP_VOLUME"));
                 DOM_DataGridView.Columns[1].Visible = false;
                 DOM_DataGridView.Columns[5].Visible = false;
                 Width = 320;
@@ -666,16 +665,16 @@ namespace Scalper.Forms
             ToolStripMenuItem item = sender as ToolStripMenuItem;
             Settings.Default.DOMRowsNum = Convert.ToInt32(item.Text);
             Settings.Default.Save();
-            foreach (ToolStripMenuItem droparrow_item in LinesMenuItem.DropDown.Items)
+            foreach (ToolStripMenuItem menu_item in LinesMenuItem.DropDown.Items)
             {
-                if ((int)droparrow_item.Tag == Settings.Default.DOMRowsNum)
+                if ((int)menu_item.Tag == Settings.Default.DOMRowsNum)
                 {
-                    droparrow_item.Image = Resources.yes;
-                    droparrow_item.ImageScaling = ToolStripItemImageScaling.None;
+                    menu_item.Image = Resources.yes;
+                    menu_item.ImageScaling = ToolStripItemImageScaling.None;
                 }
                 else
                 {
-                    droparrow_item.Image = null;
+                    menu_item.Image = null;
                 }
             }
         }
@@ -687,16 +686,16 @@ namespace Scalper.Forms
         {
             if (Rows.Count < Settings.Default.DOMRowsNum)
             {
-                var num = Settings.Default.DOMRowsNum - Rows.Count;
-                for (int i = 0; i < num; i++)
+                var rows_to_add = Settings.Default.DOMRowsNum - Rows.Count;
+                for (int i = 0; i < rows_to_add; i++)
                 {
                     Rows.Add(new DGV_Row());
                 }
             }
             else if (Rows.Count > Settings.Default.DOMRowsNum)
             {
-                var num = Rows.Count - Settings.Default.DOMRowsNum;
-                for (int i = 0; i < num; i++)
+                var rows_to_remove = Rows.Count - Settings.Default.DOMRowsNum;
+                for (int i = 0; i < rows_to_remove; i++)
                 {
                     Rows.RemoveAt(0);
                 }
@@ -1237,11 +1236,11 @@ namespace Scalper.Forms
                 // the cursor even as the market moves.
                 if (ControlKeyIsDown)
                 {
-                    var b_list = new List<DGV_Row>(Bid);
-                    b_list.AddRange(Offer);
+                    var book_rows = new List<DGV_Row>(Bid);
+                    book_rows.AddRange(Offer);
                     // Where bid and offer share a price, only the first row, the bid row, is kept.
                     // SingleOrDefault below would throw on duplicates.
-                    b_list = b_list.GroupBy(r => r.PRICE).Select(g => g.First()).ToList();
+                    book_rows = book_rows.GroupBy(r => r.PRICE).Select(g => g.First()).ToList();
 
                     decimal best_bid = Bid.Length != 0 ? Bid.Max(a => a.PRICE) :
                         Offer.Min(a => a.PRICE) - StepPrice;
@@ -1252,7 +1251,7 @@ namespace Scalper.Forms
                     foreach (DGV_Row R in Rows)
                     {
                         int i = Rows.IndexOf(R);
-                        DGV_Row r = b_list.SingleOrDefault(a => a.PRICE == R.PRICE);
+                        DGV_Row r = book_rows.SingleOrDefault(a => a.PRICE == R.PRICE);
                         if (r == null)
                             r = new DGV_Row { PRICE = R.PRICE, ROW_TYPE = R.PRICE > best_bid && R.PRICE < best_offer ? RowType.Spread : R.PRICE < best_bid ? RowType.Buy : R.PRICE > best_offer ? RowType.Sell : RowType.Unknown };
 
@@ -1445,10 +1444,10 @@ namespace Scalper.Forms
             if (item != null && item.Security != null && ConnectorHelper.Connector.IsTerminalConnected)
             {
                 decimal last = ConnectorHelper.Connector.getParam<decimal>(item.ClassCode, item.SecCode, SecurityParams.LAST);
-                decimal f = item.EffectivePositionPrice != 0 && item.Quantity != 0 ? (last - item.EffectivePositionPrice) * (item.Quantity > 0 ? 1 : -1) : 0;
-                if (item.Security.StepPrice != 0 && f != 0)
-                    f = Math.Round(f / item.Security.StepPrice, 0) * item.Security.StepPrice;
-                string value = f.ToString();
+                decimal result = item.EffectivePositionPrice != 0 && item.Quantity != 0 ? (last - item.EffectivePositionPrice) * (item.Quantity > 0 ? 1 : -1) : 0;
+                if (item.Security.StepPrice != 0 && result != 0)
+                    result = Math.Round(result / item.Security.StepPrice, 0) * item.Security.StepPrice;
+                string value = result.ToString();
                 if (ResultInPointsTextBox.Text != value)
                     ResultInPointsTextBox.Text = value;
             }
@@ -1546,27 +1545,27 @@ namespace Scalper.Forms
                                         // the lower price is the take-profit level. The order is
                                         // placed only if the pair straddles the best offer.
                                         decimal StopPrice = DownStopLimitPrice > R.PRICE ? DownStopLimitPrice : R.PRICE;
-                                        decimal StopPointsPrice = DownStopLimitPrice > R.PRICE ? R.PRICE : DownStopLimitPrice;
+                                        decimal TakeProfitPrice = DownStopLimitPrice > R.PRICE ? R.PRICE : DownStopLimitPrice;
 
-                                        if (best_offer > 0 && StopPointsPrice < best_offer && StopPrice >= best_offer)
+                                        if (best_offer > 0 && TakeProfitPrice < best_offer && StopPrice >= best_offer)
                                         {
                                             // StopSpreadUnits 0 means StopSpread is a percent
                                             // converted through the last price. Otherwise it is a
                                             // count of price steps, so 3 with a step of 0.25 adds
                                             // 0.75.
-                                            decimal TakePrice = StopPrice + (item.StopSpreadUnits == 0 ? TradeHelper.PercentToCurrency(item, last, item.StopSpread) : item.StopSpread * item.Security.StepPrice);
-                                            ConnectorHelper.Connector.NewStopOrder(item, StopOrderType.TakeAndStop, Operation.Buy, TransOwner.Manual, string.Empty, TakePrice, StopPrice, StopPointsPrice, quantity, true);
+                                            decimal LimitPrice = StopPrice + (item.StopSpreadUnits == 0 ? TradeHelper.PercentToCurrency(item, last, item.StopSpread) : item.StopSpread * item.Security.StepPrice);
+                                            ConnectorHelper.Connector.NewStopOrder(item, StopOrderType.TakeAndStop, Operation.Buy, TransOwner.Manual, string.Empty, LimitPrice, StopPrice, TakeProfitPrice, quantity, true);
                                         }
                                     }
                                     else if (item.Quantity > 0)
                                     {
                                         decimal StopPrice = DownStopLimitPrice < R.PRICE ? DownStopLimitPrice : R.PRICE;
-                                        decimal StopPointsPrice = DownStopLimitPrice < R.PRICE ? R.PRICE : DownStopLimitPrice;
+                                        decimal TakeProfitPrice = DownStopLimitPrice < R.PRICE ? R.PRICE : DownStopLimitPrice;
 
-                                        if (best_bid > 0 && StopPointsPrice > best_bid && StopPrice <= best_bid)
+                                        if (best_bid > 0 && TakeProfitPrice > best_bid && StopPrice <= best_bid)
                                         {
-                                            decimal TakePrice = StopPrice - (item.StopSpreadUnits == 0 ? TradeHelper.PercentToCurrency(item, last, item.StopSpread) : item.StopSpread * item.Security.StepPrice);
-                                            ConnectorHelper.Connector.NewStopOrder(item, StopOrderType.TakeAndStop, Operation.Sell, TransOwner.Manual, string.Empty, TakePrice, StopPrice, StopPointsPrice, quantity, true);
+                                            decimal LimitPrice = StopPrice - (item.StopSpreadUnits == 0 ? TradeHelper.PercentToCurrency(item, last, item.StopSpread) : item.StopSpread * item.Security.StepPrice);
+                                            ConnectorHelper.Connector.NewStopOrder(item, StopOrderType.TakeAndStop, Operation.Sell, TransOwner.Manual, string.Empty, LimitPrice, StopPrice, TakeProfitPrice, quantity, true);
                                         }
                                     }
                                     else
@@ -1586,8 +1585,8 @@ namespace Scalper.Forms
                                 // limit price is offset from the row price by the stop spread,
                                 // below for sells and above for buys.
                                 Operation oper = R.ROW_TYPE == RowType.Buy ? Operation.Sell : Operation.Buy;
-                                decimal StopPrice = R.PRICE + (oper == Operation.Sell ? -1 : 1) * (item.StopSpreadUnits == 0 ? TradeHelper.PercentToCurrency(item, last, item.StopSpread) : item.StopSpread * item.Security.StepPrice);
-                                ConnectorHelper.Connector.NewStopOrder(item, StopOrderType.StopLimit, oper, TransOwner.Manual, string.Empty, StopPrice, R.PRICE, 0, quantity, true);
+                                decimal LimitPrice = R.PRICE + (oper == Operation.Sell ? -1 : 1) * (item.StopSpreadUnits == 0 ? TradeHelper.PercentToCurrency(item, last, item.StopSpread) : item.StopSpread * item.Security.StepPrice);
+                                ConnectorHelper.Connector.NewStopOrder(item, StopOrderType.StopLimit, oper, TransOwner.Manual, string.Empty, LimitPrice, R.PRICE, 0, quantity, true);
                             }
                         }
                         else if (e.Button == MouseButtons.Right)
@@ -1684,17 +1683,17 @@ namespace Scalper.Forms
                 }
                 foreach (ISecInfo sec in SecuritiesBindingSource.List)
                 {
-                    ToolStripMenuItem ToolStripMenuItem = new ToolStripMenuItem(sec.SecCode, null, SecSelect_MenuItem_Click) { Tag = sec };
+                    ToolStripMenuItem menu_item = new ToolStripMenuItem(sec.SecCode, null, SecSelect_MenuItem_Click) { Tag = sec };
                     if (item != null && object.Equals(item, sec))
                     {
-                        ToolStripMenuItem.Image = Resources.yes;
-                        ToolStripMenuItem.ImageScaling = ToolStripItemImageScaling.None;
+                        menu_item.Image = Resources.yes;
+                        menu_item.ImageScaling = ToolStripItemImageScaling.None;
                     }
                     else
                     {
-                        ToolStripMenuItem.Image = null;
+                        menu_item.Image = null;
                     }
-                    SecMenuItem.DropDownItems.Add(ToolStripMenuItem);
+                    SecMenuItem.DropDownItems.Add(menu_item);
                 }
             }
         }
@@ -1749,12 +1748,12 @@ namespace Scalper.Forms
         {
             var item = sender as AdvanceTextBox;
 
-            if (item != null && decimal.TryParse(item.Text, out var num))
+            if (item != null && decimal.TryParse(item.Text, out var quantity))
             {
                 Color color;
-                if (num < 0)
+                if (quantity < 0)
                     color = Color.Red;
-                else if (num > 0)
+                else if (quantity > 0)
                     color = Color.Green;
                 else
                     color = Color.Black;
@@ -1762,7 +1761,7 @@ namespace Scalper.Forms
                 if (color != item.ForeColor)
                 {
                     item.ForeColor = color;
-                    item.Font = new Font(item.Font, num != 0 ? FontStyle.Bold : FontStyle.Regular);
+                    item.Font = new Font(item.Font, quantity != 0 ? FontStyle.Bold : FontStyle.Regular);
                 }
             }
         }
@@ -1771,12 +1770,12 @@ namespace Scalper.Forms
         {
             var item = sender as AdvanceTextBox;
 
-            if (item != null && decimal.TryParse(item.Text, out var num))
+            if (item != null && decimal.TryParse(item.Text, out var result))
             {
                 Color color;
-                if (num < 0)
+                if (result < 0)
                     color = Color.Red;
-                else if (num > 0)
+                else if (result > 0)
                     color = Color.Green;
                 else
                     color = Color.Black;
@@ -1798,13 +1797,13 @@ namespace Scalper.Forms
             var item = items[e.RowIndex];
             // The left stripe marks active stop automation. The right stripe shows the position
             // side: green when long, red when short.
-            var brush_2_color = item.AutoStopLossEnabled ? Color.DodgerBlue : Color.DarkOrange;
-            using (Brush LeftBrush = new SolidBrush((item.Quantity > 0 ? Color.LimeGreen : Color.Red)), RightBrush = new SolidBrush(brush_2_color))
+            var stop_color = item.AutoStopLossEnabled ? Color.DodgerBlue : Color.DarkOrange;
+            using (Brush PositionBrush = new SolidBrush((item.Quantity > 0 ? Color.LimeGreen : Color.Red)), StopBrush = new SolidBrush(stop_color))
             {
                 if (item.AutoStopLossEnabled || item.ChangeStopOrderQuantity || item.KillStopOrdersWithoutQuantity)
-                    e.Graphics.FillRectangle(RightBrush, e.RowBounds.X, e.RowBounds.Y, 4, e.RowBounds.Height - 1);
+                    e.Graphics.FillRectangle(StopBrush, e.RowBounds.X, e.RowBounds.Y, 4, e.RowBounds.Height - 1);
                 if (item.Quantity != 0)
-                    e.Graphics.FillRectangle(LeftBrush, e.RowBounds.X + e.RowBounds.Width - 5, e.RowBounds.Y, 4, e.RowBounds.Height - 1);
+                    e.Graphics.FillRectangle(PositionBrush, e.RowBounds.X + e.RowBounds.Width - 5, e.RowBounds.Y, 4, e.RowBounds.Height - 1);
             }
         }
 
@@ -1863,8 +1862,8 @@ namespace Scalper.Forms
             var old_items = new List<Control>();
             int index;
 
-            foreach (Control id in ToolsFlowLayoutPanel.Controls)
-                old_items.Add(id);
+            foreach (Control control in ToolsFlowLayoutPanel.Controls)
+                old_items.Add(control);
 
             ToolsFlowLayoutPanel.SuspendLayout();
             ToolsFlowLayoutPanel.Controls.Clear();
@@ -1881,16 +1880,16 @@ namespace Scalper.Forms
 
                     for (int i = 0; i < states_arr.Length; i++)
                     {
-                        string[] elemsplit = states_arr[i].Split(',');
+                        string[] parts = states_arr[i].Split(',');
                         // Throws on a non-numeric order field, so it is handled by the catch
                         // below.
-                        int.Parse(elemsplit[0]);
-                        var element = old_items.SingleOrDefault(x => x.Name == elemsplit[1]);
+                        int.Parse(parts[0]);
+                        var element = old_items.SingleOrDefault(x => x.Name == parts[1]);
                         if (element != null)
                         {
                             element.TabIndex = index;
                             index++;
-                            element.Visible = bool.Parse(elemsplit[2]);
+                            element.Visible = bool.Parse(parts[2]);
                             ToolsFlowLayoutPanel.Controls.Add(element);
                             old_items.Remove(element);
                         }
@@ -1905,11 +1904,11 @@ namespace Scalper.Forms
             ToolsFlowLayoutPanel.Dock = Scalper.Properties.Settings.Default.FlowLayoutPanelPosition;
             ToolsFlowLayoutPanel.ResumeLayout();
 
-            foreach (Control iiitem in old_items)
+            foreach (Control control in old_items)
             {
-                iiitem.TabIndex = index;
+                control.TabIndex = index;
                 index++;
-                ToolsFlowLayoutPanel.Controls.Add(iiitem);
+                ToolsFlowLayoutPanel.Controls.Add(control);
             }
 
             // Editors shift right to leave space for the one-letter labels, or left when labels
