@@ -57,10 +57,10 @@ namespace Scalper
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(Hkey[]));
-                    Object obj = serializer.Deserialize(reader.BaseStream);
-                    if (obj is Hkey[])
+                    Object loaded = serializer.Deserialize(reader.BaseStream);
+                    if (loaded is Hkey[])
                     {
-                        var hkeys = obj as Hkey[];
+                        var hkeys = loaded as Hkey[];
                         var defaultHKeys = Default();
                         foreach (var def in defaultHKeys)
                         {

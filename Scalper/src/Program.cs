@@ -61,7 +61,6 @@ namespace Scalper
             try
             {
                 Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
-                string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                 // Takes the parent of the folder holding user.config, so HotKeys.cfg sits one
                 // level above the settings file.
                 dir = Directory.GetParent(Path.GetDirectoryName(config.FilePath)).ToString();

@@ -33,7 +33,7 @@ namespace Scalper.Forms
             ProxyConfigBSource.DataSource = new ProxyConfig();
             // A saved port above the control Maximum (65535) falls back to 5000, because assigning
             // a larger value would throw.
-            QuikLuaConnectorPort_NumericUpDown.Value = (decimal)Settings.Default.QuikLuaConnectorPort <= QuikLuaConnectorPort_NumericUpDown.Maximum
+            QuikLuaConnectorPort_NumericUpDown.Value = Settings.Default.QuikLuaConnectorPort <= QuikLuaConnectorPort_NumericUpDown.Maximum
                 ? Settings.Default.QuikLuaConnectorPort
                 : 5000;
             SecInfoBindingSource.DataSource = SecuritiesHelper.Securities;
@@ -258,7 +258,7 @@ namespace Scalper.Forms
                 Settings.Default.FlowLayoutPanelState = state;
             }
 
-            if ((decimal)Settings.Default.QuikLuaConnectorPort != QuikLuaConnectorPort_NumericUpDown.Value)
+            if (Settings.Default.QuikLuaConnectorPort != QuikLuaConnectorPort_NumericUpDown.Value)
             {
                 // The cast is exact here because the validator allows only whole, even values up
                 // to 65535.
