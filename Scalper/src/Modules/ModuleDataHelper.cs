@@ -46,9 +46,7 @@ namespace Scalper.Modules
         /// </summary>
         public void OnStart()
         {
-            // Settings must also implement ISecInfo, or this cast throws InvalidCastException. The
-            // same cast is used by every parameterless overload.
-            Position = Connector.getPosition((ISecInfo)Settings);
+            Position = Connector.getPosition(Settings);
         }
 
         /// <summary>
@@ -84,7 +82,7 @@ namespace Scalper.Modules
         /// </summary>
         public IOrder[] getOrders()
         {
-            return Connector.getOrders((ISecInfo)Settings);
+            return Connector.getOrders(Settings);
         }
         public IOrder[] getOrders(string client_code, string account, string class_code, string sec_code)
         {
@@ -95,7 +93,7 @@ namespace Scalper.Modules
         /// </summary>
         public IOrder[] getActiveOrders()
         {
-            return Connector.getActiveOrders((ISecInfo)Settings);
+            return Connector.getActiveOrders(Settings);
         }
         public IOrder[] getActiveOrders(string client_code, string account, string class_code, string sec_code)
         {
@@ -108,7 +106,7 @@ namespace Scalper.Modules
         /// </summary>
         public ITrade[] getTrades()
         {
-            return Connector.getTrades((ISecInfo)Settings);
+            return Connector.getTrades(Settings);
         }
         public ITrade[] getTrades(string client_code, string account, string class_code, string sec_code)
         {
@@ -121,7 +119,7 @@ namespace Scalper.Modules
         /// </summary>
         public IStopOrder[] getStopOrders()
         {
-            return Connector.getStopOrders((ISecInfo)Settings);
+            return Connector.getStopOrders(Settings);
         }
         public IStopOrder[] getStopOrders(string client_code, string account, string class_code, string sec_code)
         {
@@ -132,7 +130,7 @@ namespace Scalper.Modules
         /// </summary>
         public IStopOrder[] getActiveStopOrders()
         {
-            return Connector.getActiveStopOrders((ISecInfo)Settings);
+            return Connector.getActiveStopOrders(Settings);
         }
         public IStopOrder[] getActiveStopOrders(string client_code, string account, string class_code, string sec_code)
         {
@@ -145,7 +143,7 @@ namespace Scalper.Modules
         /// </summary>
         public IFuturesClientHolding getFuturesHolding()
         {
-            return Connector.getFuturesHolding((ISecInfo)Settings);
+            return Connector.getFuturesHolding(Settings);
         }
         public IFuturesClientHolding getFuturesHolding(string firmid, string account, string sec_code)
         {
@@ -158,7 +156,7 @@ namespace Scalper.Modules
         /// </summary>
         public IDepoLimit getDepo()
         {
-            return Connector.getDepoEx((ISecInfo)Settings);
+            return Connector.getDepoEx(Settings);
         }
         public IDepoLimit getDepo(string client_code, string account, string firmid, int limit_kind, string sec_code)
         {
@@ -238,7 +236,7 @@ namespace Scalper.Modules
             // Falls back to a live connector query when no position has been cached yet, or after
             // OnStop has cleared it.
             if (Position == null)
-                return Connector.getPosition((ISecInfo)Settings);
+                return Connector.getPosition(Settings);
             return Position;
         }
         public IPositionInfo getPosition(string client_code, string account, string class_code, string sec_code, int limit_kind)
@@ -266,7 +264,7 @@ namespace Scalper.Modules
         /// </summary>
         public ITransactionReply[] getTransactions(int last_seconds)
         {
-            return Connector.getTransactions((ISecInfo)Settings, last_seconds);
+            return Connector.getTransactions(Settings, last_seconds);
         }
         /// <summary>
         /// Получить результат выставления транзакции
@@ -334,7 +332,7 @@ namespace Scalper.Modules
                     price = Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.BID);
             }
             // The last argument is always false here, whatever is_market was.
-            return Connector.CalcBuySell((ISecInfo)Settings, price, operation, false);
+            return Connector.CalcBuySell(Settings, price, operation, false);
         }
         #endregion
         #region Параметры инструмента

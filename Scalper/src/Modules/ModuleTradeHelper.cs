@@ -31,16 +31,16 @@ namespace Scalper.Modules
         /// </summary>
         public long SendOrder(TransOwner Owner, Operation type, decimal price, int quantity, string Info)
         {
-            var o_num = Connector.SendOrder((ISecInfo)Settings, type, price, quantity, Owner, Info);
-            AddChain(ChainType.NewOrder, o_num, 0, 0, quantity, type);
-            return o_num;
+            var t_id = Connector.SendOrder(Settings, type, price, quantity, Owner, Info);
+            AddChain(ChainType.NewOrder, t_id, 0, 0, quantity, type);
+            return t_id;
         }
 
         public long SendOrder(TransOwner Owner, Operation type, decimal price, int quantity, string Info, Object Tag)
         {
-            var o_num = Connector.SendOrder((ISecInfo)Settings, type, price, quantity, Owner, Info, Tag);
-            AddChain(ChainType.NewOrder, o_num, 0, 0, quantity, type);
-            return o_num;
+            var t_id = Connector.SendOrder(Settings, type, price, quantity, Owner, Info, Tag);
+            AddChain(ChainType.NewOrder, t_id, 0, 0, quantity, type);
+            return t_id;
         }
 
         public long KillOrder(TransOwner Owner, long OrderNum, string reason)
@@ -81,14 +81,14 @@ namespace Scalper.Modules
         #region NewStopOrder, ReplaceStopOrder, KillStopOrder
         public long NewStopOrder(TransOwner Owner, StopOrderType StopType, Operation type, decimal price, decimal stopprice, decimal takeprice, int quantity, decimal offset, bool offset_is_percent, decimal spread, bool spread_is_percent, bool expiry_today, bool kill_if_linked_order_partly_filled)
         {
-            var t_id = Connector.NewStopOrder((ISecInfo)Settings, StopType, type, Owner, string.Empty, price, stopprice, takeprice, quantity, offset, offset_is_percent, spread, spread_is_percent, expiry_today, kill_if_linked_order_partly_filled);
+            var t_id = Connector.NewStopOrder(Settings, StopType, type, Owner, string.Empty, price, stopprice, takeprice, quantity, offset, offset_is_percent, spread, spread_is_percent, expiry_today, kill_if_linked_order_partly_filled);
             AddChain(ChainType.NewStopOrder, t_id, 0, 0, quantity, type);
             return t_id;
         }
 
         public long NewStopOrder(TransOwner Owner, StopOrderType StopType, Operation type, decimal price, decimal stopprice, decimal takeprice, int quantity, decimal offset, bool offset_is_percent, decimal spread, bool spread_is_percent, DateTime expiry_date, bool kill_if_linked_order_partly_filled)
         {
-            var t_id = Connector.NewStopOrder((ISecInfo)Settings, StopType, type, Owner, string.Empty, price, stopprice, takeprice, quantity, offset, offset_is_percent, spread, spread_is_percent, expiry_date, kill_if_linked_order_partly_filled);
+            var t_id = Connector.NewStopOrder(Settings, StopType, type, Owner, string.Empty, price, stopprice, takeprice, quantity, offset, offset_is_percent, spread, spread_is_percent, expiry_date, kill_if_linked_order_partly_filled);
             AddChain(ChainType.NewStopOrder, t_id, 0, 0, quantity, type);
             return t_id;
         }
@@ -160,11 +160,11 @@ namespace Scalper.Modules
             if (HaveActiveChain(ChainType.KillStopOrder, ReplaceOrdNum))
             { return false; }
 
-            var oreders_num = KillStopOrder(Owner, ReplaceOrdNum, Reason);
+            var kill_t_id = KillStopOrder(Owner, ReplaceOrdNum, Reason);
             // The cancel may return 0 or leave no active chain, and then the replacement is never
             // placed. The new order is sent only from the ChainComplete handler, so the old and
             // new stop orders are never both live.
-            var kill_chain = FindActiveChain(oreders_num);
+            var kill_chain = FindActiveChain(kill_t_id);
 
             if (kill_chain != null)
             {
@@ -182,8 +182,8 @@ namespace Scalper.Modules
             if (HaveActiveChain(ChainType.KillStopOrder, ReplaceOrdNum))
             { return false; }
 
-            var oreders_num = KillStopOrder(Owner, ReplaceOrdNum, Reason);
-            var kill_chain = FindActiveChain(oreders_num);
+            var kill_t_id = KillStopOrder(Owner, ReplaceOrdNum, Reason);
+            var kill_chain = FindActiveChain(kill_t_id);
 
             if (kill_chain != null)
             {

@@ -63,8 +63,7 @@ namespace Scalper.Modules
         {
             if (SL == null)
             {
-                var s = new SecuritiesHelper(false).Securities.ToArray();
-                SL = s;
+                SL = new SecuritiesHelper(false).Securities.ToArray();
             }
 
             // Keeps securities that have at least one automatic stop feature enabled. Duplicate
@@ -194,10 +193,10 @@ namespace Scalper.Modules
             {
                 // The instrument list is brought in line with the new settings. Removed securities
                 // get OnStop, surviving ones get OnSettingsChanged, and new ones get OnStart.
-                if (Message.Callback == CallbackName.User && (((object)Message.Params) is ISecInfo[]))
+                if (Message.Callback == CallbackName.User && (Message.Params is ISecInfo[]))
                 {
                     // Обработка update в инструментах
-                    var SL = (((object)Message.Params) as ISecInfo[]);
+                    var SL = (Message.Params as ISecInfo[]);
                     // Получить все активные
                     SL = GetActiveSecurities(SL);
 
@@ -223,11 +222,11 @@ namespace Scalper.Modules
                     foreach (var S in SL.Where(a =>
                         !SecuritiesList.Any(b => b.ClassCode == a.ClassCode && b.SecCode == a.SecCode)).ToArray())
                     {
-                        var si = new ActiveSecurity((ISettings)S);
-                        SecuritiesList.Add(si);
-                        si.Data.OnStart();
-                        si.Trade.OnStart();
-                        foreach (var M in si.Modules)
+                        var active = new ActiveSecurity((ISettings)S);
+                        SecuritiesList.Add(active);
+                        active.Data.OnStart();
+                        active.Trade.OnStart();
+                        foreach (var M in active.Modules)
                             M.OnStart();
                     }
                     return;

@@ -178,7 +178,7 @@ namespace Scalper.Modules
             if (so.StopOrderType != type)
             {
                 var stoploss = so.StopPrice;
-                var sltrigger = so.Price;
+                var so_price = so.Price;
                 var takeprofit = so.TakePrice;
 
                 if (use_take && takeprofit <= 0)
@@ -187,16 +187,16 @@ namespace Scalper.Modules
                 }
                 if (use_stop_and_so)
                 {
-                    if (stoploss <= 0 || sltrigger <= 0)
+                    if (stoploss <= 0 || so_price <= 0)
                     {
                         stoploss = CalculateStopPrice(SInfo, so.Operation, last_price);
-                        sltrigger = CalculateSOPrice(SInfo, so.Operation, stoploss);
+                        so_price = CalculateSOPrice(SInfo, so.Operation, stoploss);
                     }
                 }
-                if ( (use_take && takeprofit > 0 || !use_take) && (use_stop_and_so && stoploss > 0 && sltrigger > 0 || !use_stop_and_so))
+                if ( (use_take && takeprofit > 0 || !use_take) && (use_stop_and_so && stoploss > 0 && so_price > 0 || !use_stop_and_so))
                 {
                     var reason = string.Format("Несоответствие типа {0} активной стоп-заявки №{1} заданному типу стоп-заявок {2}", so.StopOrderType, so.OrderNum, type);
-                    Trade.ReplaceStopOrder(TransOwner.StopLoss, so.OrderNum, type, so.Operation, use_stop_and_so ? sltrigger : 0, use_stop_and_so ? stoploss : 0, use_take ? takeprofit : 0, Math.Abs(P.Quantity), true, reason);
+                    Trade.ReplaceStopOrder(TransOwner.StopLoss, so.OrderNum, type, so.Operation, use_stop_and_so ? so_price : 0, use_stop_and_so ? stoploss : 0, use_take ? takeprofit : 0, Math.Abs(P.Quantity), true, reason);
                     return true;
                 }
             }
@@ -230,7 +230,7 @@ namespace Scalper.Modules
             Operation closing_operation;
             var takeprice = 0M;
             var stopprice = 0M;
-            var sloffset = 0M;
+            var so_price = 0M;
 
             if (P.Quantity > 0)
             {
@@ -238,7 +238,7 @@ namespace Scalper.Modules
                 if (Settings.StopType != 1)
                 {
                     stopprice = CalculateStopPrice(SInfo, closing_operation, last_price);
-                    sloffset = CalculateSOPrice(SInfo, closing_operation, stopprice);
+                    so_price = CalculateSOPrice(SInfo, closing_operation, stopprice);
                 }
                 if (Settings.StopType == 1
                 || Settings.StopType == 2
@@ -253,7 +253,7 @@ namespace Scalper.Modules
                 if (Settings.StopType != 1)
                 {
                     stopprice = CalculateStopPrice(SInfo, closing_operation, last_price);
-                    sloffset = CalculateSOPrice(SInfo, closing_operation, stopprice);
+                    so_price = CalculateSOPrice(SInfo, closing_operation, stopprice);
                 }
                 if (Settings.StopType == 1
                 || Settings.StopType == 2
@@ -266,11 +266,11 @@ namespace Scalper.Modules
             // The order is sent only if every price the chosen type needs is positive. A zero from
             // any calculation (no open price, no step) suppresses it.
             if ((Settings.StopType == 1 && takeprice > 0)
-            || (Settings.StopType == 0 && sloffset > 0 && stopprice > 0)
+            || (Settings.StopType == 0 && so_price > 0 && stopprice > 0)
             || ((Settings.StopType == 2 || Settings.StopType == 3)
-                  && (sloffset > 0 && stopprice > 0 && takeprice > 0)))
+                  && (so_price > 0 && stopprice > 0 && takeprice > 0)))
             {
-                Trade.NewStopOrder(TransOwner.StopLoss, type, closing_operation, sloffset, stopprice, takeprice, Math.Abs(P.Quantity), true);
+                Trade.NewStopOrder(TransOwner.StopLoss, type, closing_operation, so_price, stopprice, takeprice, Math.Abs(P.Quantity), true);
             }
         }
 
@@ -286,29 +286,29 @@ namespace Scalper.Modules
             { return false; }
 
             var so = ActiveOrders[0];
-            var beakeven_price  = Price_Type_Convert(SInfo, last_price, Settings.PriceStop, Settings.PriceStopUnits);
+            var breakeven_distance = Price_Type_Convert(SInfo, last_price, Settings.PriceStop, Settings.PriceStopUnits);
             var stoploss_offset = Price_Type_Convert(SInfo, last_price, Settings.DealStep  , Settings.DealStepUnits);
             var effective_open_position_price = TradeHelper.GetEffectivePricePosition(Settings);
             var stoploss = 0M;
-            var sl_offset = 0M;
+            var so_price = 0M;
 
-            if (P.Quantity > 0 && last_price >= effective_open_position_price + beakeven_price)
+            if (P.Quantity > 0 && last_price >= effective_open_position_price + breakeven_distance)
             {
                 stoploss = effective_open_position_price + stoploss_offset;
                 if (stoploss > so.StopPrice)
-                { sl_offset = CalculateSOPrice(SInfo, so.Operation, stoploss); }
+                { so_price = CalculateSOPrice(SInfo, so.Operation, stoploss); }
             }
-            else if (P.Quantity < 0 && last_price <= effective_open_position_price - beakeven_price)
+            else if (P.Quantity < 0 && last_price <= effective_open_position_price - breakeven_distance)
             {
                 stoploss = effective_open_position_price - stoploss_offset;
                 if (stoploss < so.StopPrice)
-                { sl_offset = CalculateSOPrice(SInfo, so.Operation, stoploss); }
+                { so_price = CalculateSOPrice(SInfo, so.Operation, stoploss); }
             }
 
-            if (sl_offset > 0 && stoploss > 0)
+            if (so_price > 0 && stoploss > 0)
             {
                 var reason = string.Format("Смещение ордера стоп-лосс в безубыток с новой стоп-ценой {0} (предыдущая стоп-цена {1})", stoploss, so.StopPrice);
-                if (Trade.ReplaceStopOrder(TransOwner.StopLoss, so.OrderNum, so.StopOrderType, so.Operation, sl_offset, stoploss, so.TakePrice, Math.Abs(P.Quantity), true, reason))
+                if (Trade.ReplaceStopOrder(TransOwner.StopLoss, so.OrderNum, so.StopOrderType, so.Operation, so_price, stoploss, so.TakePrice, Math.Abs(P.Quantity), true, reason))
                 {
                     Message(reason);
                     return true;
@@ -349,29 +349,29 @@ namespace Scalper.Modules
         /// </summary>
         private decimal CalculateSOPrice(ISecurityInfo SInfo, Operation Operation, decimal stopprice)
         {
-            var sloffset = stopprice;
+            var so_price = stopprice;
 
             if (SInfo != null && SInfo.StepPrice != 0)
             {
                 if (Operation == Operation.Sell)
                 {
                     if (Settings.StopSpreadUnits == 1) //PP
-                    { sloffset = stopprice - Settings.StopSpread * SInfo.StepPrice; }
+                    { so_price = stopprice - Settings.StopSpread * SInfo.StepPrice; }
                     else if (Settings.StopSpreadUnits == 0) //%
-                    { sloffset = (1 - Settings.StopSpread / 100) * stopprice; }
+                    { so_price = (1 - Settings.StopSpread / 100) * stopprice; }
                     else //%МАКС
-                    { sloffset = (decimal)0.98 * stopprice; }
-                    sloffset = Math.Floor(sloffset / SInfo.StepPrice) * SInfo.StepPrice;
+                    { so_price = 0.98M * stopprice; }
+                    so_price = Math.Floor(so_price / SInfo.StepPrice) * SInfo.StepPrice;
                 }
                 else if (Operation == Operation.Buy)
                 {
                     if (Settings.StopSpreadUnits == 1) //PP
-                    { sloffset = stopprice + Settings.StopSpread * SInfo.StepPrice; }
+                    { so_price = stopprice + Settings.StopSpread * SInfo.StepPrice; }
                     else if (Settings.StopSpreadUnits == 0) //%
-                    { sloffset = (1 + Settings.StopSpread / 100) * stopprice; }
+                    { so_price = (1 + Settings.StopSpread / 100) * stopprice; }
                     else //%МАКС
-                    { sloffset = (decimal)1.02 * stopprice; }
-                    sloffset = Math.Round(sloffset / SInfo.StepPrice) * SInfo.StepPrice;
+                    { so_price = 1.02M * stopprice; }
+                    so_price = Math.Round(so_price / SInfo.StepPrice) * SInfo.StepPrice;
                 }
 
                 // On FORTS the limit price is clamped to the instrument's price limits, but only
@@ -381,19 +381,19 @@ namespace Scalper.Modules
                     if (Operation == Operation.Buy)
                     {
                         var SecPriceMax = Data.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.PRICEMAX);
-                        if (SecPriceMax > 0 && sloffset > SecPriceMax && stopprice < SecPriceMax)
-                        { sloffset = SecPriceMax; }
+                        if (SecPriceMax > 0 && so_price > SecPriceMax && stopprice < SecPriceMax)
+                        { so_price = SecPriceMax; }
                     }
                     else
                     {
                         var SecPriceMin = Data.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.PRICEMIN);
-                        if (SecPriceMin > 0 && sloffset < SecPriceMin && stopprice > SecPriceMin)
-                        { sloffset = SecPriceMin; }
+                        if (SecPriceMin > 0 && so_price < SecPriceMin && stopprice > SecPriceMin)
+                        { so_price = SecPriceMin; }
                     }
                 }
             }
 
-            return sloffset;
+            return so_price;
         }
 
         private decimal CalculateTakePrice(ISecurityInfo SInfo, Operation Operation, decimal LastPrice)

@@ -161,8 +161,7 @@ namespace Scalper.Modules
                     // trades are fed in now, because their own events may already have passed.
                     if (stop_order.LinkedOrder != 0)
                     {
-                        var orders = Data.getOrders();
-                        var O = orders.SingleOrDefault(o => o.OrderNum == stop_order.LinkedOrder);
+                        var O = Data.getOrders().SingleOrDefault(o => o.OrderNum == stop_order.LinkedOrder);
                         if (null != O)
                         {
                             chain.OnOrder(O);
