@@ -21,8 +21,7 @@ namespace Scalper.Components
         /// </summary>
         public static void ReversePosition(ISecInfo S, int Quantity, TransOwner Owner, string Reason)
         {
-            var position = ConnectorHelper.Connector.getPosition(S);
-            var posQ = position.Quantity;
+            var posQ = ConnectorHelper.Connector.getPosition(S).Quantity;
             if (posQ == 0)
                 return;
 
@@ -32,7 +31,7 @@ namespace Scalper.Components
             Operation oper = posQ > 0 ? Operation.Sell : Operation.Buy;
             // Closing the current position plus opening the new one in one order: posQ -3,
             // Quantity 2 buys 5.
-            var prQty = (int)Math.Abs(posQ) + Quantity;
+            var prQty = Math.Abs(posQ) + Quantity;
 
             // An unfinished new order on the same side means a reversal is already in progress, so
             // nothing is cancelled or sent again.
@@ -101,7 +100,7 @@ namespace Scalper.Components
         /// Prices one tick inside the opposite side: a buy at best offer minus a tick, a sell at
         /// best bid plus a tick. With an empty side no order is sent.
         /// </summary>
-        public static void BestDeal(ISecInfo S, Operation Operaion, int Quantity)
+        public static void BestDeal(ISecInfo S, Operation operation, int Quantity)
         {
             if (S == null || S.Security == null)
                 return;
@@ -110,17 +109,17 @@ namespace Scalper.Components
             if (L2 == null)
                 return;
 
-            if (Operaion == Operation.Buy && L2.Offer.Length>0)
-                ConnectorHelper.Connector.SendOrder(S, Operaion, L2.Offer.Min(p => p.Price)-S.Security.StepPrice, Quantity);
-            else if (Operaion == Operation.Sell && L2.Bid.Length > 0)
-                ConnectorHelper.Connector.SendOrder(S, Operaion, L2.Bid.Max(p => p.Price)+S.Security.StepPrice, Quantity);
+            if (operation == Operation.Buy && L2.Offer.Length>0)
+                ConnectorHelper.Connector.SendOrder(S, operation, L2.Offer.Min(p => p.Price)-S.Security.StepPrice, Quantity);
+            else if (operation == Operation.Sell && L2.Bid.Length > 0)
+                ConnectorHelper.Connector.SendOrder(S, operation, L2.Bid.Max(p => p.Price)+S.Security.StepPrice, Quantity);
         }
 		
 		/// <summary>
 		/// Prices at the far end of the opposite book (highest offer for a buy, lowest bid for a
 		/// sell) so the whole visible depth can fill.
 		/// </summary>
-		public static void MarketDeal(ISecInfo S, Operation Operaion, int Quantity)
+		public static void MarketDeal(ISecInfo S, Operation operation, int Quantity)
         {
             if (S == null || S.Security == null)
                 return;
@@ -129,10 +128,10 @@ namespace Scalper.Components
             if (L2 == null)
                 return;
 
-            if (Operaion == Operation.Buy && L2.Offer.Length>0)
-                ConnectorHelper.Connector.SendOrder(S, Operaion, L2.Offer.Max(p => p.Price), Quantity);
-            else if (Operaion == Operation.Sell && L2.Bid.Length > 0)
-                ConnectorHelper.Connector.SendOrder(S, Operaion, L2.Bid.Min(p => p.Price), Quantity);
+            if (operation == Operation.Buy && L2.Offer.Length>0)
+                ConnectorHelper.Connector.SendOrder(S, operation, L2.Offer.Max(p => p.Price), Quantity);
+            else if (operation == Operation.Sell && L2.Bid.Length > 0)
+                ConnectorHelper.Connector.SendOrder(S, operation, L2.Bid.Min(p => p.Price), Quantity);
         }
 		#endregion Trading methods
 
@@ -247,16 +246,16 @@ namespace Scalper.Components
                 if (SInfo == null)
                     return new List<ITrade>();
 
-                // verify turns price times lots into money value: tick cost over tick size on
-                // FORTS, face value per percent for percent-priced bonds, otherwise lot size. It
-                // stays 1 when no rule applies.
-                decimal verify = 1;
+                // value_multiplier turns price times lots into money value: tick cost over tick
+                // size on FORTS, face value per percent for percent-priced bonds, otherwise lot
+                // size. It stays 1 when no rule applies.
+                decimal value_multiplier = 1;
 
                 if (exch == ExchangeType.FORTS)
                 {
                     decimal cost = GetAverageStepCost(S, PInfo);
                     if (SInfo.StepPrice > 0 && cost > 0)
-                        verify = cost / SInfo.StepPrice;
+                        value_multiplier = cost / SInfo.StepPrice;
                 }
 
                 else if (exch == ExchangeType.MICEX || exch == ExchangeType.SPBXM || exch == ExchangeType.CURRENCY)
@@ -265,15 +264,15 @@ namespace Scalper.Components
                     {
                         if (SInfo.PriceUnit == 1 && SInfo.FaceValue != decimal.Zero)
                         {
-                            verify = SInfo.FaceValue / 100;
+                            value_multiplier = SInfo.FaceValue / 100;
                         }
                         else
                         {
-                            verify = SInfo.LotSize;
+                            value_multiplier = SInfo.LotSize;
                         }
                     }
                     else if (SInfo.LotSize > 0)
-                        verify = SInfo.LotSize;
+                        value_multiplier = SInfo.LotSize;
                 }
 
                 var statusParam = exch == ExchangeType.FORTS ? SecurityParams.STATUS : SecurityParams.TRADINGSTATUS;
@@ -308,19 +307,19 @@ namespace Scalper.Components
 
                     if (wa_price > 0)
                     {
-                        var value = wa_price * Math.Abs(P.Quantity) * verify;
+                        var value = wa_price * Math.Abs(P.Quantity) * value_multiplier;
 
                         // Synthetic trades use id 1 and yesterday's time so they sort as older
                         // than every real trade.
                         result.Add(new Trade(1, 1, 1, wa_price, P.Quantity > 0 ? Operation.Buy : Operation.Sell, Math.Abs(P.Quantity), DateTime.Now.AddDays(-1), value,
-                                                S.Account, S.ClientCode, S.ClassCode, S.SecCode, (0), (0), (0), (0), P.FirmId));
+                                                S.Account, S.ClientCode, S.ClassCode, S.SecCode, 0, 0, 0, 0, P.FirmId));
                     }
 
                     return result;
                 }
 
                 decimal value_price;
-                decimal value1;
+                decimal position_value;
                 if (ptrades.Count() == 0)
                 {
                     value_price = 0;
@@ -360,10 +359,10 @@ namespace Scalper.Components
                 if (value_price == 0)
                     return new List<ITrade>();
 
-                value1 = value_price * Math.Abs(positionqty) * verify;
+                position_value = value_price * Math.Abs(positionqty) * value_multiplier;
 
-                result.Add(new Trade(1, 1, 1, value_price, P.Quantity > 0 ? Operation.Buy : Operation.Sell, Math.Abs(positionqty), DateTime.Now.AddDays(-1), value1,
-                                        S.Account, S.ClientCode, S.ClassCode, S.SecCode, (0), (0), (0), (0), P.FirmId));
+                result.Add(new Trade(1, 1, 1, value_price, P.Quantity > 0 ? Operation.Buy : Operation.Sell, Math.Abs(positionqty), DateTime.Now.AddDays(-1), position_value,
+                                        S.Account, S.ClientCode, S.ClassCode, S.SecCode, 0, 0, 0, 0, P.FirmId));
             }
 
             return result;

@@ -85,8 +85,7 @@ namespace Scalper.Connector
 
         public IMoneyLimit[] GetMoneyLimits()
         {
-            var result = MoneyLimits.ToArray();
-            return result;
+            return MoneyLimits.ToArray();
         }
 
 

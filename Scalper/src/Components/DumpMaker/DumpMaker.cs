@@ -55,7 +55,7 @@ namespace Scalper.Components.DumpMaker
 			using (var proc = Process.GetCurrentProcess()) {
 				// Exception pointers are captured on the crashing thread, so this has to run
 				// inside the handler.
-				var ex = new NativeMethods.MINIDUMP_EXCEPTION_INFORMATION {
+				var exceptionInfo = new NativeMethods.MINIDUMP_EXCEPTION_INFORMATION {
 					ThreadId = NativeMethods.GetCurrentThreadId(),
 					ExceptionPointers = Marshal.GetExceptionPointers(),
 					ClientPointers = 1
@@ -67,7 +67,7 @@ namespace Scalper.Components.DumpMaker
 						(uint)proc.Id,
 						fs.SafeFileHandle.DangerousGetHandle(),
 						(int)MiniDumpType.MiniDumpNormal,
-						ref ex,
+						ref exceptionInfo,
 						IntPtr.Zero,
 						IntPtr.Zero
 					);
@@ -77,7 +77,7 @@ namespace Scalper.Components.DumpMaker
 			return filename;
 		}
 
-		// Issue #3001 - compress dump file before uploading it
+		// Compress dump file before uploading it
 		private static void Compress(string FileName)
 		{
 			if (File.Exists(FileName)) {

@@ -127,7 +127,7 @@ namespace Scalper.Components.Securities
 			set { SetField(ref _Quantity, value, nameof(Quantity), new string[] { nameof(Title), nameof(SecCode), nameof(SecName) }); }
 		}
 
-		// Issue #2963 - real position avg price used for pnl calcs
+		// Real position avg price used for pnl calcs
 		[XmlIgnore]
 		public decimal EffectivePositionPrice
 		{
@@ -164,7 +164,7 @@ namespace Scalper.Components.Securities
 					// get new
 					_Security = ConnectorHelper.Connector.getSecurityInfo(ClassCode, SecCode);
 					// Scale defaults to 2 until the instrument supplies its own.
-					if (_Security != null) Scale = _Security.Scale;	// Issue #2886 - get scale from instrument
+					if (_Security != null) Scale = _Security.Scale;
 				}
 
 				return _Security;
@@ -500,16 +500,16 @@ namespace Scalper.Components.Securities
 		/// </summary>
 		public object Clone()
 		{
-			SecInfo myObj = null;
+			SecInfo copy = null;
 			using (var ms = new System.IO.MemoryStream()) {
 				CustomXmlSerializer xs = new CustomXmlSerializer(typeof(SecInfo));
 				xs.Serialize(ms, this);
 				ms.Position = 0;
 				CustomXmlSerializer xser = new CustomXmlSerializer(typeof(SecInfo));
-				myObj = xser.Deserialize(ms) as SecInfo;
+				copy = xser.Deserialize(ms) as SecInfo;
 			}
 
-			return myObj;
+			return copy;
 		}
 	}
 }

@@ -76,7 +76,6 @@ namespace Scalper.Components.Securities
 			MainForm.Instance?.Invoke(new Action(() => {
 				foreach (var sec in Securities) {
 					if (sec.Security != null) {
-						// Issue #2963 - based avg pos price on net value
 						var position = ConnectorHelper.Connector.getPosition(sec);
 						if (position != null) {
 							sec.Quantity = position.Quantity;
@@ -219,7 +218,7 @@ namespace Scalper.Components.Securities
 		{
 			// A missing, unreadable or wrong-typed file yields an empty list instead of an
 			// exception.
-			SecInfo[] accounts = new SecInfo[] { };
+			SecInfo[] securities = new SecInfo[] { };
 
 			if (File.Exists(ConfigFile)) {
 				try {
@@ -227,7 +226,7 @@ namespace Scalper.Components.Securities
 						CustomXmlSerializer xmlser = new CustomXmlSerializer(typeof(SecInfo[]));
 						var o = xmlser.Deserialize(stream.BaseStream);
 						if (o is SecInfo[]) {
-							accounts = o as SecInfo[];
+							securities = o as SecInfo[];
 						}
 					}
 				}
@@ -237,7 +236,7 @@ namespace Scalper.Components.Securities
 				}
 			}
 
-			return accounts.ToList();
+			return securities.ToList();
 		}
 
 		public void Reload()
